@@ -141,6 +141,7 @@ namespace BelvoLor.SitesForm
 			{
 				TopsiteListBox.SetItemChecked(i, true);
 			}
+			GenerateCodes(null, null);
 		}
 
 		///<summary>
@@ -152,6 +153,7 @@ namespace BelvoLor.SitesForm
 			{
 				TopsiteListBox.SetItemChecked(i, false);
 			}
+			GenerateCodes(null, null);
 		}
 
 		///<summary>
@@ -165,6 +167,7 @@ namespace BelvoLor.SitesForm
 				// 2, 4 and 5 checked.
 				TopsiteListBox.SetItemChecked(i, !TopsiteListBox.GetItemChecked(i));
 			}
+			GenerateCodes(null, null);
 		}
 
 		///<summary>
