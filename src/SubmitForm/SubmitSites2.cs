@@ -3,7 +3,7 @@
  * categories, with one category drop-down per site, and saves the choices. Each TopsiteCategories
  * entry keeps its combo box so SelectCategories can read the selection back. An item whose id is
  * not above zero drops the site from the queue; any other id is written as its category. When no
- * site qualifies, the constructor goes straight on to SubmitSites3.
+ * site qualifies, the screen goes straight on to SubmitSites3 as soon as it is shown.
  */
 using System;
 using System.Collections;
@@ -56,8 +56,9 @@ namespace BelvoLor.SubmitForm
 			}
 			table.Dispose();
 
-			if (sites.Count == 0) {
-				// ok, send them to the final screen
+			if (sites.Count == 0) this.Shown += delegate {
+				// ok, send them to the final screen, once this one is shown so that it is hidden
+				// behind it rather than shown over it
 				if (child != null) {
 					// child comes from the Submit base; any earlier next-step form is disposed so
 					// only one exists.
@@ -69,7 +70,7 @@ namespace BelvoLor.SubmitForm
 				child.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 				child.Show();
 				this.Hide();
-			}
+			};
 		}
 
 		/// <summary>

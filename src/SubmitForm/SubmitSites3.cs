@@ -98,10 +98,10 @@ namespace BelvoLor.SubmitForm
 			CheckingProgress.Minimum = 0;
 			CheckingProgress.Maximum = total;
 			CheckingProgress.Step = 1;
-			// Started only after InitializeComponent, because the worker's first SetProgress call
-			// touches CheckingProgress.
+			// Started once the window is loaded, because the worker's SetProgress calls touch
+			// CheckingProgress, which must have its handle on the UI thread to Invoke onto it.
 			processor = new Thread(this.SubmitSites);
-			processor.Start();
+			this.Load += delegate { processor.Start(); };
 		}
 
 		/// <summary>
@@ -258,7 +258,7 @@ namespace BelvoLor.SubmitForm
 						topsitePostData = SubRealData(topsitePostData, "{username}", ((string) (siteData[0]["username"])));
 						topsitePostData = SubRealData(topsitePostData, "{email}", ((string) (siteData[0]["email"])));
 						topsitePostData = SubRealData(topsitePostData, "{password}", ((string) (siteData[0]["password"])));
-						topsitePostData = SubRealData(topsitePostData, "{email}", ((string) (siteData[0]["email"])));
+						topsitePostData = SubRealData(topsitePostData, "{emailconfirm}", ((string) (siteData[0]["email"])));
 
 						// A new cookie container for every request, so no session is shared
 						// between sites or ranking sites.
@@ -286,6 +286,7 @@ namespace BelvoLor.SubmitForm
 						// Lowercasing makes the phrase checks and the id markers below
 						// case-insensitive.
 						string pageSource = reader.ReadToEnd().ToLower();
+						reader.Close();
 
 						// Checked in this order and the loop stops at the first phrase found, so a
 						// pair is recorded at most once per response.

@@ -174,7 +174,7 @@ namespace StandInWeb
 				string page = Answer(request[0], host, target, Encoding.UTF8.GetString(body));
 				byte[] content = Encoding.UTF8.GetBytes(page ?? "Not found");
 				string status = page == null ? "404 Not Found" : "200 OK";
-				byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: text/html; charset=utf-8\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n");
+				byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: text/html; charset=utf-8\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n");
 				stream.Write(reply, 0, reply.Length);
 				stream.Write(content, 0, content.Length);
 			}
