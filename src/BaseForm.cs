@@ -250,7 +250,7 @@ namespace BelvoLor
         {
             // The help address is handed to the shell, which normally opens it in the default
             // browser; this window stays as it is.
-            Process.Start("http://www.vendor-help.example/help/default.aspx");
+            Browser.Open("http://www.vendor-help.example/help/default.aspx");
         }
 
         //

@@ -424,7 +424,7 @@ namespace BelvoLor.SubmitForm
 
 			string url = (((string) (this.SubmitResults.Rows[e.RowIndex].Cells[e.ColumnIndex].Value)));
 			// Hands the cell's url to the shell, which opens it in the default program.
-			Process.Start(url);
+			Browser.Open(url);
 		}
 
 		private bool IsANonHeaderLinkCell (DataGridViewCellEventArgs e)

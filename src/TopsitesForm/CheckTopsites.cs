@@ -266,7 +266,7 @@ namespace BelvoLor.TopsitesForm
 
 			string url = (string)StatusResults.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
 			// Hands the URL to the shell, which opens it in the default browser.
-			Process.Start(url);
+			Browser.Open(url);
 		}
 
 		private bool IsANonHeaderLinkCell(DataGridViewCellEventArgs e)

@@ -487,7 +487,7 @@ namespace BelvoLor.TopsitesForm
 				return;
 
 			string url = (string)SearchResults.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
-			Process.Start(url);
+			Browser.Open(url);
 
 		}
 

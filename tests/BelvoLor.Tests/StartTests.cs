@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -25,6 +27,23 @@ namespace BelvoLor.Tests
 			Assert.True(sites.IsDisposed);
 			Assert.Equal(new[] { "New Topsite", "Edit / Delete Topsite", "Find Topsites", "Check Topsites Status", "New Group", "Edit / Delete Group" },
 				new[] { "NewTopsite", "EditTopsite", "FindTopsites", "CheckTopsites", "NewGroup", "EditGroup" }.Select(b => Get<Button>(Get<Panel>(topsites, "SidePanel"), b).Text));
+		}
+
+		[Fact]
+		public void HelpOpensTheHelpPageInTheDesktopsBrowserAndExitClosesEveryWindow()
+		{
+			// The desktop's browser is whatever xdg-open starts; this one notes the address it gets.
+			File.WriteAllText("xdg-open", "#!/bin/sh\necho \"$1\" > \"" + Path.GetFullPath("opened.txt") + "\"\n");
+			System.Diagnostics.Process.Start("chmod", "+x xdg-open").WaitForExit();
+			Environment.SetEnvironmentVariable("PATH", Environment.CurrentDirectory + ":" + Environment.GetEnvironmentVariable("PATH"));
+			Form sites = Menu(Start(), "My Sites");
+			Menu((BaseForm)sites, "Help");
+			WaitFor(() => File.Exists("opened.txt") && File.ReadAllText("opened.txt") != "");
+			Assert.Equal("http://www.vendor-help.example/help/default.aspx\n", File.ReadAllText("opened.txt"));
+
+			Menu((BaseForm)sites, "Exit");
+			Application.DoEvents();
+			Assert.Empty(Application.OpenForms);
 		}
 	}
 }
