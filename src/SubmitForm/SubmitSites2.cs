@@ -57,8 +57,8 @@ namespace BelvoLor.SubmitForm
 			table.Dispose();
 
 			if (sites.Count == 0) this.Shown += delegate {
-				// ok, send them to the final screen, once this one is shown so that it is hidden
-				// behind it rather than shown over it
+				// ok, send them to the final screen; done once this screen is shown, so that it is
+				// hidden after showing rather than left empty over the final screen
 				if (child != null) {
 					// child comes from the Submit base; any earlier next-step form is disposed so
 					// only one exists.
