@@ -22,7 +22,6 @@ namespace BelvoLor.Tests
 		private readonly string folder = Path.Combine(Path.GetTempPath(), "belvolor-" + Guid.NewGuid().ToString("N"));
 		private readonly string previous = Environment.CurrentDirectory;
 		private StandInWeb.Server web;
-		protected readonly List<string> Messages = new List<string>();
 
 		protected ScreenTest()
 		{
@@ -139,7 +138,7 @@ namespace BelvoLor.Tests
 
 		/// <summary>
 		/// Clicks a button, closing each message box it opens (Yes where it asks) and keeping its
-		/// text in Messages.
+		/// text.
 		/// </summary>
 		protected List<string> Click(Control form, string button)
 		{
@@ -148,7 +147,7 @@ namespace BelvoLor.Tests
 
 		protected List<string> Answering(Action action)
 		{
-			Messages.Clear();
+			List<string> messages = new List<string>();
 			Timer timer = new Timer();
 			timer.Interval = 20;
 			timer.Tick += (sender, e) =>
@@ -156,7 +155,7 @@ namespace BelvoLor.Tests
 				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
 				{
 					Type type = box.GetType();
-					Messages.Add((string)type.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+					messages.Add((string)type.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
 					MessageBoxButtons buttons = (MessageBoxButtons)type.GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
 					box.DialogResult = buttons == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
 				}
@@ -171,7 +170,7 @@ namespace BelvoLor.Tests
 				timer.Stop();
 				timer.Dispose();
 			}
-			return new List<string>(Messages);
+			return messages;
 		}
 
 		/// <summary>
