@@ -262,6 +262,19 @@ namespace BelvoLor
         }
 
         //
+        // A screen hidden for the screen it opened is disposed once the click is done, so hidden
+        // screens and their handles do not pile up; the plain main window that Program runs stays
+        //
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible && GetType() != typeof(BaseForm) && child != null && child.Visible)
+            {
+                BeginInvoke(new MethodInvoker(Dispose));
+            }
+        }
+
+        //
         // Closes the form and disposes of the child form
         //
         protected void Close(Object sender, FormClosedEventArgs e)

@@ -211,6 +211,7 @@ namespace BelvoLor
                 ListItem item = new ListItem();
                 item.id = "0";
                 item.title = "No categories";
+                a.Add(item);
             }
             dv.Dispose();
             return a;

@@ -27,7 +27,7 @@ namespace BelvoLor
 			get {
 				if (_title.IndexOf("http://") > -1) {
 					string top_url = _title.Substring(7);
-					if (top_url.IndexOf("www.") > -1) top_url = top_url.Substring(4);
+					if (top_url.IndexOf("www.") == 0) top_url = top_url.Substring(4);
 					if (top_url.LastIndexOf("/") == top_url.Length - 1) {
 						top_url = top_url.Substring(0, top_url.Length-1);
 					}

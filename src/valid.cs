@@ -26,9 +26,11 @@ namespace BelvoLor
 
 		public static bool Url(string url)
 		{
-			string pattern = @"(([a-zA-Z][0-9a-zA-Z+\-\.]*:)?/{0,2}"+
-				@"[0-9a-zA-Z;/?:@&=+$\.\-_!~*'()%]+)?"+
-				@"(#[0-9a-zA-Z;/?:@&=+$\.\-_!~*'()%]+)?";
+			// Anchored at both ends like Email, and the address part is required, so a url with a
+			// space or other stray character in it is refused.
+			string pattern = @"^(([a-zA-Z][0-9a-zA-Z+\-\.]*:)?/{0,2}"+
+				@"[0-9a-zA-Z;/?:@&=+$\.\-_!~*'()%]+)"+
+				@"(#[0-9a-zA-Z;/?:@&=+$\.\-_!~*'()%]+)?$";
 			Regex regex = new Regex(pattern);
 			return regex.IsMatch(url);
 		}

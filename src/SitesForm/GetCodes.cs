@@ -223,7 +223,7 @@ namespace BelvoLor.SitesForm
 								break;
 							case 2:
 								sbCodes.Append("<a href=\"" + item.baseurl + "\">");
-								sbCodes.Append("<img src=\"" + item.baseurl + "tracker.php?do=in&amp;sid=" + siteid + "\" alt=\"\" />");
+								sbCodes.Append("<img src=\"" + item.baseurl + "tracker.php?do=in" + siteid + "\" alt=\"\" />");
 								sbCodes.Append("</a>");
 								break;
 							case 3:
@@ -233,7 +233,7 @@ namespace BelvoLor.SitesForm
 								break;
 							case 4:
 								sbCodes.Append("<a href=\"" + item.baseurl + "in.php?" + siteid +"\">");
-								sbCodes.Append("<img src=\"" + item.baseurl + "index.php?" + siteid +"\" alt=\"\" />");
+								sbCodes.Append("<img src=\"" + item.baseurl + "index.php?page=button" + siteid +"\" alt=\"\" />");
 								sbCodes.Append("</a>");
 								break;
 						}

@@ -192,8 +192,8 @@ namespace BelvoLor.SitesForm {
             // opens exactly over this one instead of at a place the system picks.
             child.StartPosition = FormStartPosition.Manual;
             child.Show();
-            // Show is non-modal, so the handler returns while the new screen is open; Hide keeps
-            // this form and its child reference alive instead of closing it.
+            // Show is non-modal, so the handler returns while the new screen is open; Hide, not
+            // Close, keeps the application going, and BaseForm then disposes this hidden screen.
             this.Hide();
         }
 

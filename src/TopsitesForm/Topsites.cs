@@ -215,8 +215,8 @@ namespace BelvoLor.TopsitesForm
 
 		/// <summary>
 		/// Disposing the old child closes it if it is still open. The replacement takes this form's
-		/// Location, honoured because StartPosition is Manual, and Hide keeps this form and its
-		/// state alive.
+		/// Location, honoured because StartPosition is Manual, and this form, once hidden, is
+		/// disposed by BaseForm.
 		/// </summary>
 		private void LoadNewTopsite(object sender, EventArgs e)
 		{

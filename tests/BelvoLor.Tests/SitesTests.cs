@@ -49,6 +49,9 @@ namespace BelvoLor.Tests
 			Type(screen, "EmailTextBox", "me@blog.example");
 			Assert.Equal(new[] { "The url you entered already exists." }, Click(screen, "SaveButton"));
 
+			Type(screen, "UrlTextBox", "http://blog example/");
+			Assert.Equal(new[] { "Invalid url" }, Click(screen, "SaveButton"));
+
 			Type(screen, "UrlTextBox", "blog.example");
 			Assert.Equal(new[] { "Invalid url - it must begin with http://" }, Click(screen, "SaveButton"));
 			Assert.Equal(1, Count("from tbl_Sites"));
@@ -83,9 +86,11 @@ namespace BelvoLor.Tests
 		[Fact]
 		public void GetCodesCarriesTheUsernameAndMemberIds()
 		{
-			Sql("insert into tbl_Sites(groupid, url, username) values(0, 'http://blog.example/', 'gardener');"
+			Sql("insert into tbl_Sites(groupid, url, username) values(0, 'http://blog.example/', 'gardener'); insert into tbl_Sites(groupid, url, username) values(0, 'http://shop.example/', 'seller');"
 				+ "insert into tbl_Topsites(url, type) values('http://aard.example', 1); insert into tbl_Topsites(url, type) values('http://www.php.example', 3);"
-				+ "insert into tbl_Results(siteid, topsiteid) values(1, 1); insert into tbl_Results(siteid, topsiteid, returnid) values(1, 2, '&amp;id=7');");
+				+ "insert into tbl_Topsites(url, type) values('http://evo.example', 2); insert into tbl_Topsites(url, type) values('http://faber.example', 4);"
+				+ "insert into tbl_Results(siteid, topsiteid) values(1, 1); insert into tbl_Results(siteid, topsiteid, returnid) values(1, 2, '&amp;id=7');"
+				+ "insert into tbl_Results(siteid, topsiteid) values(2, 3); insert into tbl_Results(siteid, topsiteid, returnid) values(2, 4, 'site=9');");
 			Form screen = Open<SitesForm.GetCodes>(SitesScreen(), "GetCodes");
 			Pick(screen, "SiteCombo", "blog.example");
 			TextBox html = Get<TextBox>(screen, "HTMLCode");
@@ -102,6 +107,12 @@ namespace BelvoLor.Tests
 			Assert.Equal("", html.Text);
 			Click(screen, "CheckInvertButton");
 			Assert.Contains("tsa_s[1]", html.Text);
+
+			// Types 2 and 4 give the same links as in the rotator's templates.
+			Get<RadioButton>(screen, "BasicCodes").PerformClick();
+			Pick(screen, "SiteCombo", "shop.example");
+			Assert.Equal("<a href=\"http://evo.example/\"><img src=\"http://evo.example/tracker.php?do=in\" alt=\"\" /></a>"
+				+ "<a href=\"http://faber.example/in.php?site=9\"><img src=\"http://faber.example/index.php?page=buttonsite=9\" alt=\"\" /></a>", html.Text);
 		}
 
 		[Fact]
