@@ -209,7 +209,7 @@ namespace BelvoLor.SubmitForm
 				// Unlike the other fields, the category value is inserted into the template
 				// directly rather than through a tag.
 				if (topsiteDataPost[0]["category"] != System.DBNull.Value && categoryid > 0) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["category"])) + "=" + topsiteCategory);
+					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["category"])) + "=" + Uri.EscapeDataString(topsiteCategory));
 				}
 
 				if (topsiteDataPost[0]["captcha"] != System.DBNull.Value) {
@@ -251,14 +251,14 @@ namespace BelvoLor.SubmitForm
 
 						string topsitePostData = topsiteDataPostBuilder.ToString();
 						string siteUrl = ((string) (siteData[0]["url"]));
-						topsitePostData = SubRealData(topsitePostData, "{url}", ((string) (siteData[0]["url"])));
-						topsitePostData = SubRealData(topsitePostData, "{title}", ((string) (siteData[0]["title"])));
-						topsitePostData = SubRealData(topsitePostData, "{description}", ((string) (siteData[0]["description"])));
-						topsitePostData = SubRealData(topsitePostData, "{bannerurl}", ((string) (siteData[0]["bannerurl"])));
-						topsitePostData = SubRealData(topsitePostData, "{username}", ((string) (siteData[0]["username"])));
-						topsitePostData = SubRealData(topsitePostData, "{email}", ((string) (siteData[0]["email"])));
-						topsitePostData = SubRealData(topsitePostData, "{password}", ((string) (siteData[0]["password"])));
-						topsitePostData = SubRealData(topsitePostData, "{emailconfirm}", ((string) (siteData[0]["email"])));
+						topsitePostData = SubRealData(topsitePostData, "{url}", Uri.EscapeDataString((string) (siteData[0]["url"])));
+						topsitePostData = SubRealData(topsitePostData, "{title}", Uri.EscapeDataString((string) (siteData[0]["title"])));
+						topsitePostData = SubRealData(topsitePostData, "{description}", Uri.EscapeDataString((string) (siteData[0]["description"])));
+						topsitePostData = SubRealData(topsitePostData, "{bannerurl}", Uri.EscapeDataString((string) (siteData[0]["bannerurl"])));
+						topsitePostData = SubRealData(topsitePostData, "{username}", Uri.EscapeDataString((string) (siteData[0]["username"])));
+						topsitePostData = SubRealData(topsitePostData, "{email}", Uri.EscapeDataString((string) (siteData[0]["email"])));
+						topsitePostData = SubRealData(topsitePostData, "{password}", Uri.EscapeDataString((string) (siteData[0]["password"])));
+						topsitePostData = SubRealData(topsitePostData, "{emailconfirm}", Uri.EscapeDataString((string) (siteData[0]["email"])));
 
 						// A new cookie container for every request, so no session is shared
 						// between sites or ranking sites.
@@ -276,17 +276,23 @@ namespace BelvoLor.SubmitForm
 										: ((topsiteUrl + "/index.php?register")));
 						submitRequest.CookieContainer = cookies;
 
-						Stream requestStream = submitRequest.GetRequestStream();
-						requestStream.Write(submitData, 0, submitData.Length);
-						requestStream.Close();
+						// A ranking site that can't be reached or answers with an error status
+						// gives an empty page, so the pair is shown as failed.
+						string pageSource = "";
+						try {
+							Stream requestStream = submitRequest.GetRequestStream();
+							requestStream.Write(submitData, 0, submitData.Length);
+							requestStream.Close();
 
-						HttpWebResponse response = ((HttpWebResponse) (submitRequest.GetResponse()));
-						StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8, true);
+							HttpWebResponse response = ((HttpWebResponse) (submitRequest.GetResponse()));
+							StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8, true);
 
-						// Lowercasing makes the phrase checks and the id markers below
-						// case-insensitive.
-						string pageSource = reader.ReadToEnd().ToLower();
-						reader.Close();
+							// Lowercasing makes the phrase checks and the id markers below
+							// case-insensitive.
+							pageSource = reader.ReadToEnd().ToLower();
+							reader.Close();
+						} catch (WebException) {
+						}
 
 						// Checked in this order and the loop stops at the first phrase found, so a
 						// pair is recorded at most once per response.
@@ -296,17 +302,17 @@ namespace BelvoLor.SubmitForm
 						foreach (string successString in successStrings) {
 							if (pageSource.IndexOf(successString) > -1) {
 								string returnID = "";
-								// Only types 3 and 4 yield a member id; types 1 and 2 keep an
-								// empty returnID and store none.
+								// Only types 3 and 4 yield a member id, and only from a page that
+								// holds its marker; otherwise returnID stays empty and none is stored.
 								if (topsiteType != 2) {
-									if (topsiteType == 3) {
+									if (topsiteType == 3 && pageSource.IndexOf("&id=") > -1) {
 										returnID = pageSource;
 										// From text such as ...&id=42"... this keeps "&id=42",
 										// cuts at the quote, then escapes it to "&amp;id=42".
 										returnID = returnID.Substring(returnID.IndexOf("&id="));
 										returnID = returnID.Substring(0, returnID.IndexOf("\""));
 										returnID = returnID.Replace("&", "&amp;");
-									} else if (topsiteType == 4) {
+									} else if (topsiteType == 4 && pageSource.IndexOf("?site=") > -1) {
 										returnID = pageSource;
 										// The +1 skips the question mark, so ...?site=7"... yields
 										// "site=7".
@@ -446,6 +452,10 @@ namespace BelvoLor.SubmitForm
 			if (disposing
 				&& (components != null)) {
 				components.Dispose();
+			}
+			// A worker still submitting would Invoke onto the disposed form, so it is stopped.
+			if (processor != null) {
+				processor.Abort();
 			}
 			base.Dispose(disposing);
 		}

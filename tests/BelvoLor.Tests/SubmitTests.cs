@@ -22,14 +22,15 @@ namespace BelvoLor.Tests
 				"faber.example | 4 | | no | no | proxy");
 			Sql("insert into tbl_SitesGroups(name) values('Blogs'); insert into tbl_SitesGroups(name) values('Shops');"
 				+ "insert into tbl_Sites(groupid, url, title, description, email, username, password, bannerurl) values(1, 'http://blog.example/', 'Blog', 'Garden notes', 'me@blog.example', 'gardener', 'pw1', '');"
-				+ "insert into tbl_Sites(groupid, url, title, description, email, username, password, bannerurl) values(1, 'http://diary.example/', 'Diary', 'Daily notes', 'me@diary.example', 'diarist', 'pw2', 'http://diary.example/b.gif');"
+				+ "insert into tbl_Sites(groupid, url, title, description, email, username, password, bannerurl) values(1, 'http://diary.example/', 'Diary & Co', 'Notes + sums = fun', 'me@diary.example', 'diarist', 'pw2', 'http://diary.example/b.gif');"
 				+ "insert into tbl_Sites(groupid, url, title, description, email, username, password, bannerurl) values(2, 'http://shop.example/', 'Shop', 'Things', 'me@shop.example', 'seller', 'pw3', '');"
 				+ "insert into tbl_TopsitesGroups(name) values('Games'); insert into tbl_TopsitesGroups(name) values('Plain');"
-				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(1, 'http://aard.example', 1, 1);"
-				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(1, 'http://code.example', 0, 1);"
-				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(1, 'http://evo.example', 1, 2);"
-				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(1, 'http://php.example', 1, 3);"
-				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(2, 'http://faber.example', 1, 4);"
+				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(1, 'http://aard.example', 0, 1);"
+				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(1, 'http://code.example', 1, 1);"
+				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(1, 'http://evo.example', 0, 2);"
+				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(1, 'http://php.example', 0, 3);"
+				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(2, 'http://faber.example', 0, 4);"
+				+ "insert into tbl_Topsites(groupid, url, captcha, type) values(2, 'http://gone.example', 0, 1);"
 				+ "insert into tbl_TopsitesCategories(topsiteid, categoryvalue, categorytext) values(1, 'Arcade', 'Arcade');"
 				+ "insert into tbl_TopsitesCategories(topsiteid, categoryvalue, categorytext) values(1, 'Puzzle', 'Puzzle');"
 				+ "insert into tbl_TopsitesCategories(topsiteid, categoryvalue, categorytext) values(3, '1', 'Action');"
@@ -116,7 +117,7 @@ namespace BelvoLor.Tests
 			Form step2 = Next(Step1("Shops", "Plain"));
 			Form step3 = ((BaseForm)step2).child;
 			Assert.IsType<SubmitForm.SubmitSites3>(step3);
-			Assert.Equal(new[] { "http://shop.example/ http://faber.example Success" }, Rows(Results(step3)));
+			Assert.Equal(new[] { "http://shop.example/ http://faber.example Success", "http://shop.example/ http://gone.example Fail" }, Rows(Results(step3)));
 			Assert.True(step3.Visible);
 			Assert.False(step2.Visible);
 		}
@@ -137,14 +138,15 @@ namespace BelvoLor.Tests
 				"http://diary.example/ http://evo.example Success", "http://diary.example/ http://php.example Success" }, Rows(grid));
 			Assert.Equal(new[] { "aard.example gardener Puzzle", "aard.example diarist Puzzle", "evo.example gardener 1", "evo.example diarist 1", "php.example gardener 2", "php.example diarist 2" },
 				web.Registrations.OrderBy(r => r.Host).Select(r => r.Host + " " + string.Join(" ", r.Fields.Where(f => new[] { "username", "category", "login", "catid", "member", "cat" }.Contains(f.Key)).Select(f => f.Value))));
-			Assert.Equal(new[] { "http://diary.example/", "Diary", "Daily notes", "http://diary.example/b.gif", "diarist", "me@diary.example", "me@diary.example", "pw2", "pw2", "1", "{captcha}", "Register" },
+			Assert.Equal(new[] { "http://diary.example/", "Diary & Co", "Notes + sums = fun", "http://diary.example/b.gif", "diarist", "me@diary.example", "me@diary.example", "pw2", "pw2", "1", "{captcha}", "Register" },
 				web.Registrations.First(r => r.Host == "evo.example" && r.Fields["login"] == "diarist").Fields.Values.ToArray());
 			Assert.Equal(new[] { "1 1 ", "1 3 ", "1 4 &amp;id=1", "2 1 ", "2 3 ", "2 4 &amp;id=2" },
 				Sql("select siteid || ' ' || topsiteid || ' ' || ifnull(returnid, '') from tbl_Results order by siteid, topsiteid").Rows.Cast<DataRow>().Select(r => (string)r[0]));
 			Assert.Empty(Queue());
 
 			Form again = Next(Step1("Blogs", "Plain"));
-			Assert.Equal(new[] { "http://blog.example/ http://faber.example Success", "http://diary.example/ http://faber.example Success" }, Rows(Results(((BaseForm)again).child)));
+			Assert.Equal(new[] { "http://blog.example/ http://faber.example Success", "http://blog.example/ http://gone.example Fail",
+				"http://diary.example/ http://faber.example Success", "http://diary.example/ http://gone.example Fail" }, Rows(Results(((BaseForm)again).child)));
 			Assert.Equal(new object[] { "site=1", "site=2" }, Sql("select returnid from tbl_Results where topsiteid = 5 order by siteid").Rows.Cast<DataRow>().Select(r => r[0]));
 
 			step2 = Next(Step1("Blogs", "Games"));
@@ -153,6 +155,13 @@ namespace BelvoLor.Tests
 			Pick(step2, "category4", "CGI");
 			Form step3 = Next(step2);
 			Assert.Equal(new[] { "http://blog.example/ http://code.example Fail", "http://diary.example/ http://code.example Fail" }, Rows(Results(step3)));
+			Assert.Equal(8, web.Registrations.Count);
+
+			// Closing step 3 while it submits stops its worker, which would else go on posting and
+			// then fail on the closed window.
+			((BaseForm)Next(Step1("Shops", "Plain"))).child.Close();
+			System.DateTime end = System.DateTime.Now.AddSeconds(2);
+			WaitFor(() => System.DateTime.Now > end);
 			Assert.Equal(8, web.Registrations.Count);
 		}
 	}
