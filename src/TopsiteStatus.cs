@@ -99,109 +99,117 @@ namespace BelvoLor
 
 			// collect the categories for updating later
 			string hack, bit;
-			// Each case below appends its own join path to the stored URL. These fetches and
-			// substring steps are outside the try, so their exceptions leave the constructor.
+			// Each case below appends its own join path to the stored URL. As above, an exception
+			// in these fetches and substring steps becomes the message.
 			url = this.url;
 			this.categories = new ArrayList();
 			// which script are we dealing with?
-			switch (script) {
-				case 1:
-					// fill string array
-					url += "/index.php?a=join";
-					body = Web.GetPage(url);
-					hascaptcha = body.IndexOf(captcha) > -1;
-					hack = "<select name=\"category\">";
-					if (body.IndexOf(hack) > -1) {
-						// With options like <option>Games</option><option>Music</option>, removing
-						// the closing tags and the first "<" leaves "option>Games<option>Music".
-						// Splitting on "<" gives one piece per option, and the label after ">" is
-						// used as both id and title.
-						bit = body.Substring(body.IndexOf(hack) + (hack.Length));
-						bit = bit.Substring(0, bit.IndexOf("</select>"));
-						bit = bit.Replace("</option>", "").Trim();
-						bit = bit.Substring(bit.IndexOf("<") + 1);
-						string[] strArr = bit.Split('<');
-						foreach (string str in strArr) {
-							// use substring to get the label
-							string category = str.Substring(str.IndexOf(">") + 1);
-							ListItem newlist = new ListItem();
-							newlist.id = category.Trim();
-							newlist.title = category.Trim();
-							this.categories.Add(newlist);
+			try {
+				switch (script) {
+					case 1:
+						// fill string array
+						url += "/index.php?a=join";
+						body = Web.GetPage(url);
+						hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
+						hack = "<select name=\"category\">";
+						if (body.IndexOf(hack) > -1) {
+							// With options like <option>Games</option><option>Music</option>, removing
+							// the closing tags and the first "<" leaves "option>Games<option>Music".
+							// Splitting on "<" gives one piece per option, and the label after ">" is
+							// used as both id and title.
+							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
+							bit = bit.Substring(0, bit.IndexOf("</select>"));
+							bit = bit.Replace("</option>", "").Trim();
+							bit = bit.Substring(bit.IndexOf("<") + 1);
+							string[] strArr = bit.Split('<');
+							foreach (string str in strArr) {
+								// use substring to get the label
+								string category = str.Substring(str.IndexOf(">") + 1);
+								ListItem newlist = new ListItem();
+								newlist.id = category.Trim();
+								newlist.title = category.Trim();
+								this.categories.Add(newlist);
+							}
 						}
-					}
-					break;
-				case 2:
-					// fill string array
-					url += "/index.php?register";
-					body = Web.GetPage(url);
-					hack = "<select name=\"catid\" >";
-					if (body.IndexOf(hack) > -1) {
-						bit = body.Substring(body.IndexOf(hack) + (hack.Length));
-						bit = bit.Substring(0, bit.IndexOf("</select>"));
-						bit = bit.Replace("</option>", "");
-						bit = bit.Substring(bit.IndexOf("<") + 1);
-						string[] strArr = bit.Split('<');
-						foreach (string str in strArr) {
-							// use substring to get the label
-							string catid = str.Substring(str.IndexOf("\"") + 1);
-							catid = catid.Substring(0, catid.IndexOf("\""));
-							string title = str.Substring(str.IndexOf(">") + 1);
-							ListItem newlist = new ListItem();
-							newlist.id = "" + catid.Trim();
-							newlist.title = "" + title.Trim();
-							this.categories.Add(newlist);
+						break;
+					case 2:
+						// fill string array
+						url += "/index.php?register";
+						body = Web.GetPage(url);
+						hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
+						hack = "<select name=\"catid\" >";
+						if (body.IndexOf(hack) > -1) {
+							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
+							bit = bit.Substring(0, bit.IndexOf("</select>"));
+							bit = bit.Replace("</option>", "");
+							bit = bit.Substring(bit.IndexOf("<") + 1);
+							string[] strArr = bit.Split('<');
+							foreach (string str in strArr) {
+								// use substring to get the label
+								string catid = str.Substring(str.IndexOf("\"") + 1);
+								catid = catid.Substring(0, catid.IndexOf("\""));
+								string title = str.Substring(str.IndexOf(">") + 1);
+								ListItem newlist = new ListItem();
+								newlist.id = "" + catid.Trim();
+								newlist.title = "" + title.Trim();
+								this.categories.Add(newlist);
+							}
 						}
-					}
-					break;
-				case 3:
-					// fill string array
-					url += "/index.php?page=join";
-					body = Web.GetPage(url);
-					// Matches the first select box anywhere on the page, whatever its name.
-					hack = "<select";
-					if (body.IndexOf(hack) > -1) {
-						bit = body.Substring(body.IndexOf(hack) + (hack.Length));
-						bit = bit.Substring(0, bit.IndexOf("</select>"));
-						bit = bit.Replace("</option>", "");
-						bit = bit.Substring(bit.IndexOf("<") + 1);
-						string[] strArr = bit.Split('<');
-						foreach (string str in strArr) {
-							// use substring to get the catid
-							string catid = str.Substring(str.IndexOf("\"") + 1);
-							catid = catid.Substring(0, catid.IndexOf("\""));
-							string title = str.Substring(str.IndexOf(">") + 1);
-							ListItem newlist = new ListItem();
-							newlist.id = catid.Trim();
-							newlist.title = title.Trim();
-							this.categories.Add(newlist);
+						break;
+					case 3:
+						// fill string array
+						url += "/index.php?page=join";
+						body = Web.GetPage(url);
+						hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
+						// Matches the first select box anywhere on the page, whatever its name.
+						hack = "<select";
+						if (body.IndexOf(hack) > -1) {
+							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
+							bit = bit.Substring(0, bit.IndexOf("</select>"));
+							bit = bit.Replace("</option>", "");
+							bit = bit.Substring(bit.IndexOf("<") + 1);
+							string[] strArr = bit.Split('<');
+							foreach (string str in strArr) {
+								// use substring to get the catid
+								string catid = str.Substring(str.IndexOf("\"") + 1);
+								catid = catid.Substring(0, catid.IndexOf("\""));
+								string title = str.Substring(str.IndexOf(">") + 1);
+								ListItem newlist = new ListItem();
+								newlist.id = catid.Trim();
+								newlist.title = title.Trim();
+								this.categories.Add(newlist);
+							}
 						}
-					}
-					break;
-				case 4:
-					// fill string array
-					url += "/add.php";
-					body = Web.GetPage(url);
-					hack = "<select name=category>";
-					if (body.IndexOf(hack) > -1) {
-						bit = body.Substring(body.IndexOf(hack) + (hack.Length));
-						bit = bit.Substring(0, bit.IndexOf("</select>"));
-						bit = bit.Replace("</option>", "");
-						bit = bit.Replace("<BR>", "");
-						bit = bit.Substring(bit.IndexOf("<") + 1);
-						string[] strArr = bit.Split('<');
-						foreach (string str in strArr) {
-							// use substring to get the catid
-							string catid = str.Substring(str.IndexOf("=") + 1);
-							catid = catid.Substring(0, catid.IndexOf(">")).Trim();
-							string title = str.Substring(str.IndexOf(">") + 1).Trim();
-							ListItem newlist = new ListItem();
-							newlist.id = catid.Trim();
-							newlist.title = title.Trim();
-							this.categories.Add(newlist);
+						break;
+					case 4:
+						// fill string array
+						url += "/add.php";
+						body = Web.GetPage(url);
+						hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
+						hack = "<select name=category>";
+						if (body.IndexOf(hack) > -1) {
+							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
+							bit = bit.Substring(0, bit.IndexOf("</select>"));
+							bit = bit.Replace("</option>", "");
+							bit = bit.Replace("<BR>", "");
+							bit = bit.Substring(bit.IndexOf("<") + 1);
+							string[] strArr = bit.Split('<');
+							foreach (string str in strArr) {
+								// use substring to get the catid
+								string catid = str.Substring(str.IndexOf("=") + 1);
+								catid = catid.Substring(0, catid.IndexOf(">")).Trim();
+								string title = str.Substring(str.IndexOf(">") + 1).Trim();
+								ListItem newlist = new ListItem();
+								newlist.id = catid.Trim();
+								newlist.title = title.Trim();
+								this.categories.Add(newlist);
+							}
 						}
-					}
-					break;
+						break;
+				}
+			} catch (Exception exception) {
+				error = true;
+				message = exception.Message;
 			}
 		}
 	}

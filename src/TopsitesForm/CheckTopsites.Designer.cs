@@ -12,6 +12,10 @@ namespace BelvoLor.TopsitesForm
 			if (disposing && components != null) {
 				components.Dispose();
 			}
+			// A check still running would Invoke onto the disposed form, so it is stopped.
+			if (processor != null) {
+				processor.Abort();
+			}
 			base.Dispose(disposing);
 		}
 

@@ -97,8 +97,11 @@ namespace BelvoLor.TopsitesForm
 				// One step per topsite, so a list of 5 gives a bar from 0 to 5.
 				CheckingProgress.Maximum = topsites.Count;
 				CheckingProgress.Step = 1;
-				// show the cancel button
+				// a second run starts from an empty bar
+				CheckingProgress.Value = 0;
+				// show the cancel button, and take Check Now away until this run ends
 				StopButton.Visible = true;
+				CheckNowButton.Enabled = false;
 				// prepare the thread ready for starting
 				processor = new Thread(ProcessTopsites);
 				// start the thread for topsites
@@ -175,6 +178,7 @@ namespace BelvoLor.TopsitesForm
 			// hide controls etc
 			CheckingProgress.Visible = false;
 			StopButton.Visible = false;
+			CheckNowButton.Enabled = true;
 		}
 
 		private void SetProgress()
@@ -186,12 +190,16 @@ namespace BelvoLor.TopsitesForm
 				this.Invoke(d);
 			} else {
 				if (current >= total) {
-					// ok, stop it
+					// ok, stop it, unless Stop already did while this call was queued
+					if (processor == null) {
+						return;
+					}
 					processor.Abort();
 					processor = null;
 					// hide controls etc
 					CheckingProgress.Visible = false;
 					StopButton.Visible = false;
+					CheckNowButton.Enabled = true;
 
 					StatusResults.DataSource = ConvertResults();
 					StatusResults.Visible = true;
@@ -229,6 +237,9 @@ namespace BelvoLor.TopsitesForm
 					DB.ExecuteNonQuery(query);
 					query.command = " delete from tbl_TopsitesCategories where topsiteid=@id";
 					DB.ExecuteNonQuery(query);
+					// the deleted topsite's row leaves the grid, and the next row takes this index
+					((DataRowView)StatusResults.Rows[i].DataBoundItem).Delete();
+					--i;
 				}
 			}
 			MessageBox.Show("Selected topsites deleted");

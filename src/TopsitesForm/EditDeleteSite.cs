@@ -333,8 +333,8 @@ public class EditDeleteSite : Topsites
 	#region Form button handlers
 
 	/// <summary>
-	/// Each check shows a message and returns on failure, before the site row is written. Note that
-	/// the new-group insert happens before the TopsiteStatus check.
+	/// Each check shows a message and returns on failure, before the site row is written. The
+	/// TopsiteStatus check comes before the new-group insert, so a failed check adds no group.
 	/// </summary>
 	private void Save(object sender, System.EventArgs e)
 	{
@@ -385,6 +385,16 @@ public class EditDeleteSite : Topsites
 			return;
 		}
 
+		// Check whether the site has captcha or categories
+		TopsiteStatus ts = new TopsiteStatus(url);
+		// TopsiteStatus gets the full typed address rather than the stored host. An error stops
+		// the save before the site row or a new group is touched.
+		if (ts.error)
+		{
+			MessageBox.Show(ts.message);
+			return;
+		}
+
 		int groupId = 0;
 
 		// If new group, check doesn't already exist
@@ -421,22 +431,12 @@ public class EditDeleteSite : Topsites
 			groupId = Convert.ToInt32(groupItem.id);
 		}
 
-		// Check whether the site has captcha or categories
-		TopsiteStatus ts = new TopsiteStatus(url);
-		// TopsiteStatus gets the full typed address rather than the stored host. An error stops
-		// the save before the site row is touched.
-		if (ts.error)
-		{
-			MessageBox.Show(ts.message);
-			return;
-		}
-
 		// Update the topsite
 		q = new Query();
 		q.command = "update tbl_Topsites set [groupid]=@groupid, [url]=@url, [captcha]=@captcha where autoid=@id";
 		q.AddParameter("@groupid", groupId);
 		q.AddParameter("@url", strHostname);
-		q.AddParameter("@captcha", (ts.hascaptcha ? 0 : 1));
+		q.AddParameter("@captcha", (ts.hascaptcha ? 1 : 0));
 		q.AddParameter("@id", siteId);
 		DB.ExecuteNonQuery(q);
 

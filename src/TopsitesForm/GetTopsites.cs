@@ -170,8 +170,11 @@ namespace BelvoLor.TopsitesForm
 			CheckingProgress.Minimum = 0;
 			CheckingProgress.Maximum = total;
 			CheckingProgress.Step = 1;
+			// A new search starts from an empty bar, and Check Now waits until this one ends.
+			CheckingProgress.Value = 0;
 
 			StopButton.Visible = true;
+			CheckNowButton.Enabled = false;
 
 			processor = new Thread(new ThreadStart(ProcessSearch));
 			processor.Start();
@@ -254,18 +257,25 @@ namespace BelvoLor.TopsitesForm
 				TopsiteStatus ts = new TopsiteStatus(url);
 				if (!ts.error)
 				{
+					// The status goes in before its row, so a Stop between the two never leaves a
+					// row without its status.
+					resultsarray.Add(ts);
 					// Rows.Add() appends an empty row that is then filled. The add column holds
 					// text, so true is stored as "True", which Save turns back into a bool with
 					// Convert.ToBoolean.
 					DataRow result = results.Rows.Add();
 					result["add"] = true;
 					result["url"] = ts.url;
-					resultsarray.Add(ts);
 				}
 
 				current++;
 				SetProgress();
 
+			}
+			// With nothing to check the loop never reports, so the finish is reported here.
+			if (total == 0)
+			{
+				SetProgress();
 			}
 			
 		}
@@ -280,6 +290,7 @@ namespace BelvoLor.TopsitesForm
 			processor = null;
 			CheckingProgress.Visible = false;
 			StopButton.Visible = false;
+			CheckNowButton.Enabled = true;
 			if (results.Rows.Count > 0)
 			{
 				ResultsLabel.Visible = true;
@@ -322,11 +333,17 @@ namespace BelvoLor.TopsitesForm
 				// binds results to the grid instead of stepping the bar.
 				if (current >= total)
 				{
+					// Stop may already have ended the run while this call was queued.
+					if (processor == null)
+					{
+						return;
+					}
 					processor.Abort();
 					processor = null;
 
 					CheckingProgress.Visible = false;
 					StopButton.Visible = false;
+					CheckNowButton.Enabled = true;
 					ResultsLabel.Visible = true;
 					SearchResults.DataSource = results;
 					SearchResults.Visible = true;
@@ -369,8 +386,8 @@ namespace BelvoLor.TopsitesForm
 					q.command = "insert into tbl_Topsites([groupid], [url], [captcha], [type])values(@groupid, @url, @captcha, @type)";
 					q.AddParameter("@groupid", groupid);
 					q.AddParameter("@url", url.url);
-					// Stores 0 when hascaptcha is true and 1 otherwise.
-					q.AddParameter("@captcha", url.hascaptcha ? 0 : 1);
+					// Stores 1 when hascaptcha is true and 0 otherwise.
+					q.AddParameter("@captcha", url.hascaptcha ? 1 : 0);
 					q.AddParameter("@type", url.script);
 					DB.ExecuteNonQuery(q);
 
@@ -513,6 +530,11 @@ namespace BelvoLor.TopsitesForm
 				{
 					components.Dispose();
 				}
+			}
+			// A check still running would Invoke onto the disposed form, so it is stopped.
+			if (processor != null)
+			{
+				processor.Abort();
 			}
 			base.Dispose( disposing );
 		}

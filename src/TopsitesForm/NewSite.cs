@@ -1,7 +1,7 @@
 /*
  * Lets the user add a ranking site. The typed address is cut to its scheme and host, checked
- * against tbl_Topsites for duplicates, and given an existing or newly inserted group. It is then
- * inspected through TopsiteStatus and stored with its categories. ResetForm fills the group combo
+ * against tbl_Topsites for duplicates and inspected through TopsiteStatus. It is then given an
+ * existing or newly inserted group and stored with its categories. ResetForm fills the group combo
  * with a fixed first entry meaning "new group", followed by the groups from Data.TopsitesGroups.
  * SaveNewSite and ToggleNewGroupField both treat index 0 as that entry. SaveNewSite stops at the
  * first failed check with a message box, and reloads the combo after a successful save.
@@ -98,6 +98,16 @@ namespace BelvoLor.TopsitesForm
                 return;
             }
 
+            // The full typed address, not the host-only form, is what gets inspected. On error,
+            // nothing is stored for the site, not even a new group.
+            TopsiteStatus status = new TopsiteStatus(url);
+
+            if (status.error)
+            {
+                MessageBox.Show(status.message);
+                return;
+            }
+
             int groupid = 0;
 
             if (GroupCombo.SelectedIndex == 0)
@@ -136,21 +146,11 @@ namespace BelvoLor.TopsitesForm
                 groupid = Convert.ToInt32(item.id);
             }
 
-            // The full typed address, not the host-only form, is what gets inspected. On error,
-            // nothing is stored for the site.
-            TopsiteStatus status = new TopsiteStatus(url);
-
-            if (status.error)
-            {
-                MessageBox.Show(status.message);
-                return;
-            }
-
             q = new Query();
             q.command = "insert into tbl_Topsites([groupid], [url], [captcha], [type]) values(@groupid, @url, @captcha, @script)";
             q.AddParameter("@groupid", groupid);
             q.AddParameter("@url", tmp);
-            q.AddParameter("@captcha", (status.hascaptcha ? 0 : 1));
+            q.AddParameter("@captcha", (status.hascaptcha ? 1 : 0));
             q.AddParameter("@script", status.script);
 
             DB.ExecuteNonQuery(q);

@@ -18,7 +18,7 @@ namespace BelvoLor.Tests
 		{
 			Web("arcade.example | 1 | Arcade, Puzzle | yes | no | free arcade games",
 				"evo.example | 2 | Action, Strategy | no | no | arcade games online",
-				"php.example | 3 | Web Proxy, CGI | no | no | proxy list",
+				"php.example | 3 | Web Proxy, CGI | yes | no | proxy list",
 				"faber.example | 4 | Anonymous, Fast | no | no | proxy list of arcade games",
 				"closed.example | 1 | | no | yes | arcade games");
 		}
@@ -41,16 +41,18 @@ namespace BelvoLor.Tests
 				Pick(screen, "GroupCombo", url == "http://arcade.example/" ? "New group ->" : "Games");
 				Assert.Equal(new[] { "Topsite added" }, Click(screen, "SaveButton"));
 			}
-			Assert.Equal(new object[] { "http://arcade.example", 1L, 0L, 1L, "http://evo.example", 2L, 1L, 1L, "http://php.example", 3L, 1L, 1L, "http://faber.example", 4L, 1L, 1L },
+			Assert.Equal(new object[] { "http://arcade.example", 1L, 1L, 1L, "http://evo.example", 2L, 0L, 1L, "http://php.example", 3L, 1L, 1L, "http://faber.example", 4L, 0L, 1L },
 				Sql("select url, type, captcha, groupid from tbl_Topsites order by autoid").Rows.Cast<DataRow>().SelectMany(r => r.ItemArray));
 			Assert.Equal(new[] { "Arcade=Arcade", "Puzzle=Puzzle" }, Categories("http://arcade.example"));
 			Assert.Equal(new[] { "1=Action", "2=Strategy" }, Categories("http://evo.example"));
 			Assert.Equal(new[] { "1=Web Proxy", "2=CGI" }, Categories("http://php.example"));
 			Assert.Equal(new[] { "1=Anonymous", "2=Fast" }, Categories("http://faber.example"));
 
-			Pick(screen, "GroupCombo", "Games");
+			Pick(screen, "GroupCombo", "New group ->");
+			Type(screen, "GroupTextBox", "Closed");
 			Type(screen, "UrlTextBox", "http://closed.example/");
 			Assert.Equal(new[] { "Blocked by robots.txt" }, Click(screen, "SaveButton"));
+			Assert.Equal(1, Count("from tbl_TopsitesGroups"));
 			Type(screen, "UrlTextBox", "http://nowhere.example/");
 			Assert.Equal(new[] { NotKnown }, Click(screen, "SaveButton"));
 			Type(screen, "UrlTextBox", "http://arcade.example/other");
@@ -69,10 +71,15 @@ namespace BelvoLor.Tests
 			Form screen = Open<TopsitesForm.EditDeleteSite>(TopsitesScreen(), "EditTopsite");
 			Pick(screen, "SiteCombo", "old.example");
 			Assert.Equal("http://old.example", Get<TextBox>(screen, "UrlTextBox").Text);
+			Pick(screen, "GroupCombo", "New group ->");
+			Type(screen, "GroupTextBox", "Closed");
 			Type(screen, "UrlTextBox", "http://closed.example/");
 			Assert.Equal(new[] { "Blocked by robots.txt" }, Click(screen, "SaveButton"));
+			Assert.Equal(1, Count("from tbl_TopsitesGroups"));
+			Pick(screen, "GroupCombo", "Games");
 			Type(screen, "UrlTextBox", "http://evo.example/");
 			Assert.Equal(new[] { "Topsite updated" }, Click(screen, "SaveButton"));
+			Assert.Equal(0L, Scalar("select captcha from tbl_Topsites where autoid = 1"));
 			Assert.Equal(new[] { "1=Action", "2=Strategy" }, Categories("http://evo.example"));
 
 			Pick(screen, "SiteCombo", "evo.example");
@@ -91,17 +98,25 @@ namespace BelvoLor.Tests
 			Form screen = Open<TopsitesForm.GetTopsites>(TopsitesScreen(), "FindTopsites");
 			Assert.Equal(new[] { "Please enter some keywords." }, Click(screen, "CheckNowButton"));
 
+			DataGridView grid = Get<DataGridView>(screen, "SearchResults");
+			Button checkNow = Get<Button>(screen, "CheckNowButton");
+			Type(screen, "SearchTextBox", "cooking");
+			Click(screen, "CheckNowButton");
+			WaitFor(() => grid.Visible);
+			Assert.Empty(grid.Rows);
+
 			Type(screen, "SearchTextBox", "arcade games");
 			Click(screen, "CheckNowButton");
-			DataGridView grid = Get<DataGridView>(screen, "SearchResults");
+			Assert.False(checkNow.Enabled);
 			WaitFor(() => grid.Visible);
+			Assert.True(checkNow.Enabled);
 			Assert.Equal(new[] { "http://arcade.example", "http://evo.example" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).OrderBy(u => u));
 
 			grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == "http://arcade.example").Cells[0].Value = false;
 			Assert.Equal(new[] { "Please select a group to save results in." }, Click(screen, "SaveButton"));
 			Pick(screen, "GroupCombo", "Games");
 			Assert.Equal(new[] { "Topsites have been added" }, Click(screen, "SaveButton"));
-			Assert.Equal(new object[] { "http://evo.example", 2L, 1L }, Sql("select url, type, groupid from tbl_Topsites where autoid = 2").Rows[0].ItemArray);
+			Assert.Equal(new object[] { "http://evo.example", 2L, 0L, 1L }, Sql("select url, type, captcha, groupid from tbl_Topsites where autoid = 2").Rows[0].ItemArray);
 			Assert.Equal(new[] { "1=Action", "2=Strategy" }, Categories("http://evo.example"));
 			Assert.Equal(2, Count("from tbl_Topsites"));
 		}
@@ -116,12 +131,14 @@ namespace BelvoLor.Tests
 			Sql("insert into tbl_Topsites(url, type) values('http://arcade.example', 1); insert into tbl_Topsites(url, type) values('http://closed.example', 1);"
 				+ "insert into tbl_Topsites(url, type) values('http://gone.example', 3); insert into tbl_TopsitesCategories(topsiteid) values(3);");
 			Click(screen, "CheckNowButton");
+			Assert.False(Get<Button>(screen, "CheckNowButton").Enabled);
 			DataGridView grid = Get<DataGridView>(screen, "StatusResults");
 			WaitFor(() => grid.Visible);
 			Assert.Equal(new[] { "http://closed.example: Blocked by robots.txt", "http://gone.example: " + NotKnown },
 				grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Url"].Value + ": " + r.Cells["Captcha"].Value).OrderBy(u => u));
 
 			Assert.Equal(new[] { "Selected topsites deleted" }, Click(screen, "DeleteButton"));
+			Assert.Empty(grid.Rows);
 			Assert.Equal(new object[] { "http://arcade.example" }, Sql("select url from tbl_Topsites").Rows[0].ItemArray);
 			Assert.Equal(1, Count("from tbl_Topsites"));
 			Assert.Equal(0, Count("from tbl_TopsitesCategories"));
