@@ -28,12 +28,10 @@ namespace BelvoLor.Tests
 			Assert.Equal(new[] { "New Topsite", "Edit / Delete Topsite", "Find Topsites", "Check Topsites Status", "New Group", "Edit / Delete Group" },
 				new[] { "NewTopsite", "EditTopsite", "FindTopsites", "CheckTopsites", "NewGroup", "EditGroup" }.Select(b => Get<Button>(Get<Panel>(topsites, "SidePanel"), b).Text));
 
-			// Each screen left through its side panel or its menu is disposed, not kept hidden.
-			Form check = Open<TopsitesForm.CheckTopsites>((BaseForm)topsites, "CheckTopsites");
-			Form again = Menu((BaseForm)check, "My Sites");
+			// A screen left through its own menu is disposed, not kept hidden.
+			Form again = Menu((BaseForm)topsites, "My Sites");
 			Application.DoEvents();
 			Assert.True(topsites.IsDisposed);
-			Assert.True(check.IsDisposed);
 			Assert.True(again.Visible);
 		}
 

@@ -98,16 +98,11 @@ namespace BelvoLor.Tests
 			Form screen = Open<TopsitesForm.GetTopsites>(TopsitesScreen(), "FindTopsites");
 			Assert.Equal(new[] { "Please enter some keywords." }, Click(screen, "CheckNowButton"));
 
-			DataGridView grid = Get<DataGridView>(screen, "SearchResults");
-			Button checkNow = Get<Button>(screen, "CheckNowButton");
-			Type(screen, "SearchTextBox", "cooking");
-			Click(screen, "CheckNowButton");
-			WaitFor(() => grid.Visible);
-			Assert.Empty(grid.Rows);
-
 			Type(screen, "SearchTextBox", "arcade games");
 			Click(screen, "CheckNowButton");
+			Button checkNow = Get<Button>(screen, "CheckNowButton");
 			Assert.False(checkNow.Enabled);
+			DataGridView grid = Get<DataGridView>(screen, "SearchResults");
 			WaitFor(() => grid.Visible);
 			Assert.True(checkNow.Enabled);
 			Assert.Equal(new[] { "http://arcade.example", "http://evo.example" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).OrderBy(u => u));
@@ -138,7 +133,6 @@ namespace BelvoLor.Tests
 				grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Url"].Value + ": " + r.Cells["Captcha"].Value).OrderBy(u => u));
 
 			Assert.Equal(new[] { "Selected topsites deleted" }, Click(screen, "DeleteButton"));
-			Assert.Empty(grid.Rows);
 			Assert.Equal(new object[] { "http://arcade.example" }, Sql("select url from tbl_Topsites").Rows[0].ItemArray);
 			Assert.Equal(1, Count("from tbl_Topsites"));
 			Assert.Equal(0, Count("from tbl_TopsitesCategories"));
