@@ -110,7 +110,6 @@ namespace BelvoLor
 						// fill string array
 						url += "/index.php?a=join";
 						body = Web.GetPage(url);
-						hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
 						hack = "<select name=\"category\">";
 						if (body.IndexOf(hack) > -1) {
 							// With options like <option>Games</option><option>Music</option>, removing
@@ -136,7 +135,6 @@ namespace BelvoLor
 						// fill string array
 						url += "/index.php?register";
 						body = Web.GetPage(url);
-						hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
 						hack = "<select name=\"catid\" >";
 						if (body.IndexOf(hack) > -1) {
 							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
@@ -160,7 +158,6 @@ namespace BelvoLor
 						// fill string array
 						url += "/index.php?page=join";
 						body = Web.GetPage(url);
-						hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
 						// Matches the first select box anywhere on the page, whatever its name.
 						hack = "<select";
 						if (body.IndexOf(hack) > -1) {
@@ -185,7 +182,6 @@ namespace BelvoLor
 						// fill string array
 						url += "/add.php";
 						body = Web.GetPage(url);
-						hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
 						hack = "<select name=category>";
 						if (body.IndexOf(hack) > -1) {
 							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
@@ -207,6 +203,8 @@ namespace BelvoLor
 						}
 						break;
 				}
+				// Every case has fetched its join page, where a captcha shows by its identifier.
+				hascaptcha = captcha != "" && body.IndexOf(captcha) > -1;
 			} catch (Exception exception) {
 				error = true;
 				message = exception.Message;
