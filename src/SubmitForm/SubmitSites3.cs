@@ -49,7 +49,7 @@ namespace BelvoLor.SubmitForm
         /// Worker running SubmitSites; SetProgress aborts it and clears this field once the final
         /// update is reached.
         /// </summary>
-        private System.Threading.Thread processor = default ( System.Threading.Thread );
+        private System.Threading.Thread processor;
 
 		/// <summary>
 		/// Upper bound of the progress bar, equal to ranking sites times sites queued when the form
@@ -75,7 +75,7 @@ namespace BelvoLor.SubmitForm
 		/// The columns must exist before the worker starts, because SubmitSites writes rows by
 		/// index 0 to 2.
 		/// </summary>
-		public SubmitSites3() : base() {
+		public SubmitSites3() {
 			results = new DataTable();
 			results.Columns.Add("siteurl");
 			results.Columns.Add("topsiteurl");
@@ -84,14 +84,14 @@ namespace BelvoLor.SubmitForm
 			Query query = new Query();
 			query.command = "select count(*) from tbl_SubmitTopsites";
 
-			int topsiteCount = ((int) (DB.ExecuteScalar(query)));
+			int topsiteCount = (int)DB.ExecuteScalar(query);
 			query = new Query();
 			query.command = "select count(*) from tbl_SubmitSites";
 
-			int siteCount = ((int) (DB.ExecuteScalar(query)));
+			int siteCount = (int)DB.ExecuteScalar(query);
 
 			// For example, 3 queued ranking sites and 4 queued sites give a maximum of 12 steps.
-			total = (topsiteCount * siteCount);
+			total = topsiteCount * siteCount;
 			current = 0;
 
 			InitializeComponent();
@@ -115,8 +115,8 @@ namespace BelvoLor.SubmitForm
 			DataView submitTopsites = DB.ExecuteReader(query);
 			foreach (DataRowView submitTopsite in submitTopsites) {
 				// we need to get relevant topsite data
-				int topsiteid = ((int) (submitTopsite["topsiteid"]));
-				int categoryid = ((int) (submitTopsite["categoryid"]));
+				int topsiteid = (int)submitTopsite["topsiteid"];
+				int categoryid = (int)submitTopsite["categoryid"];
 
 				query = new Query();
 				query.command = "select url, captcha, type from tbl_Topsites where autoid=@topsiteid";
@@ -124,8 +124,8 @@ namespace BelvoLor.SubmitForm
 				DataView topsiteData = DB.ExecuteReader(query);
 				
 				// Reads only the first row, so each topsiteid must match a tbl_Topsites row.
-				string topsiteUrl = ((string) (topsiteData[0]["url"]));
-				int topsiteType = ((int) (topsiteData[0]["type"]));
+				string topsiteUrl = (string)topsiteData[0]["url"];
+				int topsiteType = (int)topsiteData[0]["type"];
 
 				string targetUrl = topsiteUrl;
 				topsiteData.Dispose();
@@ -154,7 +154,7 @@ namespace BelvoLor.SubmitForm
 					query = new Query();
 					query.command = "select categoryvalue from tbl_TopsitesCategories where autoid=@id";
 					query.AddParameter("@id", categoryid);
-					topsiteCategory = ((string) (DB.ExecuteScalar(query)));
+					topsiteCategory = (string)DB.ExecuteScalar(query);
 				} else {
 					topsiteCategory = "";
 				}
@@ -169,57 +169,57 @@ namespace BelvoLor.SubmitForm
 				// "t" the template starts "&u={url}&t={title}", leading ampersand included.
 				StringBuilder topsiteDataPostBuilder = new StringBuilder();
 				if (topsiteDataPost[0]["url"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["url"])) + "={url}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["url"] + "={url}");
 				}
 
 				if (topsiteDataPost[0]["title"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["title"])) + "={title}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["title"] + "={title}");
 				}
 
 				if (topsiteDataPost[0]["description"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["description"])) + "={description}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["description"] + "={description}");
 				}
 
 				if (topsiteDataPost[0]["bannerurl"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["bannerurl"])) + "={bannerurl}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["bannerurl"] + "={bannerurl}");
 				}
 
 				if (topsiteDataPost[0]["username"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["username"])) + "={username}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["username"] + "={username}");
 				}
 
 				if (topsiteDataPost[0]["email"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["email"])) + "={email}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["email"] + "={email}");
 				}
 
 				if (topsiteDataPost[0]["emailconfirm"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["emailconfirm"])) + "={emailconfirm}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["emailconfirm"] + "={emailconfirm}");
 				}
 
 				if (topsiteDataPost[0]["password"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["password"])) + "={password}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["password"] + "={password}");
 				}
 
 				if (topsiteDataPost[0]["passwordconfirm"] != System.DBNull.Value) {
 					// The confirm field reuses the {password} tag, so both fields receive the same
 					// value.
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["passwordconfirm"])) + "={password}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["passwordconfirm"] + "={password}");
 				}
 
 				// Unlike the other fields, the category value is inserted into the template
 				// directly rather than through a tag.
 				if (topsiteDataPost[0]["category"] != System.DBNull.Value && categoryid > 0) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["category"])) + "=" + Uri.EscapeDataString(topsiteCategory));
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["category"] + "=" + Uri.EscapeDataString(topsiteCategory));
 				}
 
 				if (topsiteDataPost[0]["captcha"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append("&" + ((string) (topsiteDataPost[0]["captcha"])) + "={captcha}");
+					topsiteDataPostBuilder.Append("&" + (string)topsiteDataPost[0]["captcha"] + "={captcha}");
 				}
 
 				// Appended as stored with no "&" added, so the stored text must bring its own
 				// separators.
 				if (topsiteDataPost[0]["otherdata"] != System.DBNull.Value) {
-					topsiteDataPostBuilder.Append(((string) (topsiteDataPost[0]["otherdata"])));
+					topsiteDataPostBuilder.Append((string)topsiteDataPost[0]["otherdata"]);
 				}
 
 				topsiteDataPost.Dispose();
@@ -232,14 +232,14 @@ namespace BelvoLor.SubmitForm
 				foreach (DataRowView submitSite in DB.ExecuteReader(query)) {
 					// Steps the bar once per site, before its request is sent.
 					SetProgress();
-					int siteid = ((int) (submitSite["siteid"]));
+					int siteid = (int)submitSite["siteid"];
 
 					query = new Query();
 					query.command = "select count(*) from tbl_Results where siteid=@siteid and topsiteid=@topsiteid";
 					query.AddParameter("@siteid", siteid);
 					query.AddParameter("@topsiteid", topsiteid);
 					// Checks again per site that this pair has no tbl_Results row before posting.
-					int siteSubmitted = ((int) (DB.ExecuteScalar(query)));
+					int siteSubmitted = (int)DB.ExecuteScalar(query);
 
 					if (siteSubmitted <= 0) {
 
@@ -250,30 +250,28 @@ namespace BelvoLor.SubmitForm
 						DataView siteData = DB.ExecuteReader(query);
 
 						string topsitePostData = topsiteDataPostBuilder.ToString();
-						string siteUrl = ((string) (siteData[0]["url"]));
-						topsitePostData = SubRealData(topsitePostData, "{url}", Uri.EscapeDataString((string) (siteData[0]["url"])));
-						topsitePostData = SubRealData(topsitePostData, "{title}", Uri.EscapeDataString((string) (siteData[0]["title"])));
-						topsitePostData = SubRealData(topsitePostData, "{description}", Uri.EscapeDataString((string) (siteData[0]["description"])));
-						topsitePostData = SubRealData(topsitePostData, "{bannerurl}", Uri.EscapeDataString((string) (siteData[0]["bannerurl"])));
-						topsitePostData = SubRealData(topsitePostData, "{username}", Uri.EscapeDataString((string) (siteData[0]["username"])));
-						topsitePostData = SubRealData(topsitePostData, "{email}", Uri.EscapeDataString((string) (siteData[0]["email"])));
-						topsitePostData = SubRealData(topsitePostData, "{password}", Uri.EscapeDataString((string) (siteData[0]["password"])));
-						topsitePostData = SubRealData(topsitePostData, "{emailconfirm}", Uri.EscapeDataString((string) (siteData[0]["email"])));
+						string siteUrl = (string)siteData[0]["url"];
+						topsitePostData = SubRealData(topsitePostData, "{url}", Uri.EscapeDataString((string)siteData[0]["url"]));
+						topsitePostData = SubRealData(topsitePostData, "{title}", Uri.EscapeDataString((string)siteData[0]["title"]));
+						topsitePostData = SubRealData(topsitePostData, "{description}", Uri.EscapeDataString((string)siteData[0]["description"]));
+						topsitePostData = SubRealData(topsitePostData, "{bannerurl}", Uri.EscapeDataString((string)siteData[0]["bannerurl"]));
+						topsitePostData = SubRealData(topsitePostData, "{username}", Uri.EscapeDataString((string)siteData[0]["username"]));
+						topsitePostData = SubRealData(topsitePostData, "{email}", Uri.EscapeDataString((string)siteData[0]["email"]));
+						topsitePostData = SubRealData(topsitePostData, "{password}", Uri.EscapeDataString((string)siteData[0]["password"]));
+						topsitePostData = SubRealData(topsitePostData, "{emailconfirm}", Uri.EscapeDataString((string)siteData[0]["email"]));
 
 						// A new cookie container for every request, so no session is shared
 						// between sites or ranking sites.
 						CookieContainer cookies = new CookieContainer();
 
 						byte[] submitData = Encoding.UTF8.GetBytes(topsitePostData);
-						HttpWebRequest submitRequest = ((HttpWebRequest) (WebRequest.Create(targetUrl)));
+						HttpWebRequest submitRequest = (HttpWebRequest)WebRequest.Create(targetUrl);
 						submitRequest.Method = "POST";
 						submitRequest.ContentType = "application/x-www-form-urlencoded";
 						submitRequest.ContentLength = submitData.Length;
 						// Type 2 gets the register page as referer; every other type uses the
 						// target url itself.
-						submitRequest.Referer = ((topsiteType != 2)
-										? ((targetUrl))
-										: ((topsiteUrl + "/index.php?register")));
+						submitRequest.Referer = topsiteType != 2 ? targetUrl : topsiteUrl + "/index.php?register";
 						submitRequest.CookieContainer = cookies;
 
 						// A ranking site that can't be reached or answers with an error status
@@ -284,7 +282,7 @@ namespace BelvoLor.SubmitForm
 							requestStream.Write(submitData, 0, submitData.Length);
 							requestStream.Close();
 
-							HttpWebResponse response = ((HttpWebResponse) (submitRequest.GetResponse()));
+							HttpWebResponse response = (HttpWebResponse)submitRequest.GetResponse();
 							StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8, true);
 
 							// Lowercasing makes the phrase checks and the id markers below
@@ -341,10 +339,10 @@ namespace BelvoLor.SubmitForm
 
 								// Adds an empty row, then fills its three columns by position in
 								// the order declared in the constructor.
-								DataRow newRow = results.Rows.Add(new object[] { });
-								newRow[0] = (siteUrl);
-								newRow[1] = (topsiteUrl);
-								newRow[2] = ("Success");
+								DataRow newRow = results.Rows.Add();
+								newRow[0] = siteUrl;
+								newRow[1] = topsiteUrl;
+								newRow[2] = "Success";
 
 								resultMatched = true;
 								break;
@@ -354,10 +352,10 @@ namespace BelvoLor.SubmitForm
 						// Reached when no phrase matched; the pair is shown as failed and nothing
 						// goes into tbl_Results, so the next run tries it again.
 						if (!resultMatched) {
-							DataRow newRow = results.Rows.Add(new object[] { });
-							newRow[0] = (siteUrl);
-							newRow[1] = (topsiteUrl);
-							newRow[2] = ("Fail");
+							DataRow newRow = results.Rows.Add();
+							newRow[0] = siteUrl;
+							newRow[1] = topsiteUrl;
+							newRow[2] = "Fail";
 						}
 
 						siteData.Dispose();
@@ -388,8 +386,8 @@ namespace BelvoLor.SubmitForm
 		private string SubRealData (string data, string tag, string value)
 		{
 			if (data.IndexOf(tag) > -1) {
-				while ((data.IndexOf(tag) > -1)) {
-					data = ((string) (data.Replace(tag, value)));
+				while (data.IndexOf(tag) > -1) {
+					data = data.Replace(tag, value);
 				}
 			}
 			return data;
@@ -428,7 +426,7 @@ namespace BelvoLor.SubmitForm
 				return;
 			}
 
-			string url = (((string) (this.SubmitResults.Rows[e.RowIndex].Cells[e.ColumnIndex].Value)));
+			string url = (string)this.SubmitResults.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
 			// Hands the cell's url to the shell, which opens it in the default program.
 			Browser.Open(url);
 		}
@@ -437,7 +435,7 @@ namespace BelvoLor.SubmitForm
 		{
 			// A cell counts as a link only when its column is a DataGridViewLinkColumn and it is
 			// not in the header row.
-			if (((this.SubmitResults.Columns[e.ColumnIndex] is DataGridViewLinkColumn) && (e.RowIndex != -1))) {
+			if (this.SubmitResults.Columns[e.ColumnIndex] is DataGridViewLinkColumn && e.RowIndex != -1) {
 				return true;
 			}
 			return false;
@@ -449,8 +447,7 @@ namespace BelvoLor.SubmitForm
 		/// </summary>
 		protected override void Dispose (bool disposing)
 		{
-			if (disposing
-				&& (components != null)) {
+			if (disposing && components != null) {
 				components.Dispose();
 			}
 			// A worker still submitting would Invoke onto the disposed form, so it is stopped.
