@@ -29,7 +29,7 @@ namespace BelvoLor.SubmitForm
 		/// <summary>
 		/// Lets the worker thread re-enter SetProgress on the UI thread through Invoke.
 		/// </summary>
-		private delegate void SetTextCallback();
+		private delegate void SetProgressCallback();
 
 		private System.Windows.Forms.Label GetTopsitesLabel;
 
@@ -400,7 +400,7 @@ namespace BelvoLor.SubmitForm
 		private void SetProgress ()
 		{
 			if (CheckingProgress.InvokeRequired) {
-				SetTextCallback sp = new SetTextCallback(SetProgress);
+				SetProgressCallback sp = new SetProgressCallback(SetProgress);
 				this.Invoke(sp, null);
 			} else {
 				// Final branch: stops the worker, hides the bar and shows the grid bound to the

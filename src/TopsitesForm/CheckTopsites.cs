@@ -38,7 +38,7 @@ namespace BelvoLor.TopsitesForm
 		/// <summary>
 		/// Parameterless delegate so SetProgress can pass itself to Invoke.
 		/// </summary>
-		private delegate void SetTextCallback();
+		private delegate void SetProgressCallback();
 
 		public CheckTopsites()
 		{
@@ -186,7 +186,7 @@ namespace BelvoLor.TopsitesForm
 			// The worker thread reaches this branch and forwards the call to the UI thread through
 			// Invoke, which waits until that call returns.
 			if (CheckingProgress.InvokeRequired) {
-				SetTextCallback d = SetProgress;
+				SetProgressCallback d = SetProgress;
 				this.Invoke(d);
 			} else {
 				if (current >= total) {

@@ -50,7 +50,7 @@ namespace BelvoLor.TopsitesForm
 		/// <summary>
 		/// Parameterless delegate used to re-enter SetProgress on the UI thread.
 		/// </summary>
-		private delegate void SetTextCallback();
+		private delegate void SetProgressCallback();
 
 
 		/// <summary>
@@ -324,7 +324,7 @@ namespace BelvoLor.TopsitesForm
 		{
 			if (CheckingProgress.InvokeRequired)
 			{
-				SetTextCallback d = new SetTextCallback(SetProgress);
+				SetProgressCallback d = new SetProgressCallback(SetProgress);
 				this.Invoke(d, new object[] {});
 			}
 			else
