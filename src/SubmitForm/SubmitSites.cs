@@ -17,10 +17,10 @@ namespace BelvoLor.SubmitForm
 	{
 		private System.ComponentModel.IContainer components;
 
-		private System.Windows.Forms.Label NewGroupLabel;
+		private System.Windows.Forms.Label SubmitTopsitesLabel;
 		private System.Windows.Forms.CheckedListBox SitesCheckList;
-		private System.Windows.Forms.ComboBox SiteList;
-		private System.Windows.Forms.ComboBox TopsiteList;
+		private System.Windows.Forms.ComboBox SiteGroupCombo;
+		private System.Windows.Forms.ComboBox TopsiteGroupCombo;
 
 		/// <summary>
 		/// Maps each shown site title to its id for the selected site group; it is replaced on
@@ -33,7 +33,7 @@ namespace BelvoLor.SubmitForm
 		private System.Collections.Hashtable topsitereference;
 		private System.Windows.Forms.GroupBox SitesGroup;
 		private System.Windows.Forms.CheckedListBox TopsitesCheckList;
-		private System.Windows.Forms.GroupBox TopsitesGroups;
+		private System.Windows.Forms.GroupBox TopsitesGroup;
 		private System.Windows.Forms.Button NextButton;
 	
 
@@ -53,32 +53,32 @@ namespace BelvoLor.SubmitForm
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.NewGroupLabel = new System.Windows.Forms.Label();
+            this.SubmitTopsitesLabel = new System.Windows.Forms.Label();
             this.SitesGroup = new System.Windows.Forms.GroupBox();
             this.SitesCheckList = new System.Windows.Forms.CheckedListBox();
-            this.SiteList = new System.Windows.Forms.ComboBox();
-            this.TopsitesGroups = new System.Windows.Forms.GroupBox();
+            this.SiteGroupCombo = new System.Windows.Forms.ComboBox();
+            this.TopsitesGroup = new System.Windows.Forms.GroupBox();
             this.TopsitesCheckList = new System.Windows.Forms.CheckedListBox();
-            this.TopsiteList = new System.Windows.Forms.ComboBox();
+            this.TopsiteGroupCombo = new System.Windows.Forms.ComboBox();
             this.NextButton = new System.Windows.Forms.Button();
             this.SitesGroup.SuspendLayout();
-            this.TopsitesGroups.SuspendLayout();
+            this.TopsitesGroup.SuspendLayout();
             this.SuspendLayout();
             // 
-            // NewGroupLabel
+            // SubmitTopsitesLabel
             // 
-            this.NewGroupLabel.AutoSize = true;
-            this.NewGroupLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.NewGroupLabel.Location = new System.Drawing.Point(222, 55);
-            this.NewGroupLabel.Name = "NewGroupLabel";
-            this.NewGroupLabel.Size = new System.Drawing.Size(97, 13);
-            this.NewGroupLabel.TabIndex = 22;
-            this.NewGroupLabel.Text = "Submit Topsites";
+            this.SubmitTopsitesLabel.AutoSize = true;
+            this.SubmitTopsitesLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.SubmitTopsitesLabel.Location = new System.Drawing.Point(222, 55);
+            this.SubmitTopsitesLabel.Name = "SubmitTopsitesLabel";
+            this.SubmitTopsitesLabel.Size = new System.Drawing.Size(97, 13);
+            this.SubmitTopsitesLabel.TabIndex = 22;
+            this.SubmitTopsitesLabel.Text = "Submit Topsites";
             // 
             // SitesGroup
             // 
             this.SitesGroup.Controls.Add(this.SitesCheckList);
-            this.SitesGroup.Controls.Add(this.SiteList);
+            this.SitesGroup.Controls.Add(this.SiteGroupCombo);
             this.SitesGroup.Location = new System.Drawing.Point(225, 73);
             this.SitesGroup.Name = "SitesGroup";
             this.SitesGroup.Size = new System.Drawing.Size(215, 293);
@@ -95,28 +95,28 @@ namespace BelvoLor.SubmitForm
             this.SitesCheckList.Size = new System.Drawing.Size(202, 244);
             this.SitesCheckList.TabIndex = 1;
             // 
-            // SiteList
+            // SiteGroupCombo
             // 
-            this.SiteList.DisplayMember = "title";
-            this.SiteList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.SiteList.FormattingEnabled = true;
-            this.SiteList.Location = new System.Drawing.Point(7, 15);
-            this.SiteList.Name = "SiteList";
-            this.SiteList.Size = new System.Drawing.Size(202, 21);
-            this.SiteList.TabIndex = 0;
-            this.SiteList.ValueMember = "id";
-            this.SiteList.SelectedIndexChanged += new System.EventHandler(this.DisplaySiteGroup);
+            this.SiteGroupCombo.DisplayMember = "title";
+            this.SiteGroupCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.SiteGroupCombo.FormattingEnabled = true;
+            this.SiteGroupCombo.Location = new System.Drawing.Point(7, 15);
+            this.SiteGroupCombo.Name = "SiteGroupCombo";
+            this.SiteGroupCombo.Size = new System.Drawing.Size(202, 21);
+            this.SiteGroupCombo.TabIndex = 0;
+            this.SiteGroupCombo.ValueMember = "id";
+            this.SiteGroupCombo.SelectedIndexChanged += new System.EventHandler(this.DisplaySiteGroup);
             // 
-            // TopsitesGroups
+            // TopsitesGroup
             // 
-            this.TopsitesGroups.Controls.Add(this.TopsitesCheckList);
-            this.TopsitesGroups.Controls.Add(this.TopsiteList);
-            this.TopsitesGroups.Location = new System.Drawing.Point(446, 73);
-            this.TopsitesGroups.Name = "TopsitesGroups";
-            this.TopsitesGroups.Size = new System.Drawing.Size(215, 293);
-            this.TopsitesGroups.TabIndex = 26;
-            this.TopsitesGroups.TabStop = false;
-            this.TopsitesGroups.Text = "Topsites";
+            this.TopsitesGroup.Controls.Add(this.TopsitesCheckList);
+            this.TopsitesGroup.Controls.Add(this.TopsiteGroupCombo);
+            this.TopsitesGroup.Location = new System.Drawing.Point(446, 73);
+            this.TopsitesGroup.Name = "TopsitesGroup";
+            this.TopsitesGroup.Size = new System.Drawing.Size(215, 293);
+            this.TopsitesGroup.TabIndex = 26;
+            this.TopsitesGroup.TabStop = false;
+            this.TopsitesGroup.Text = "Topsites";
             // 
             // TopsitesCheckList
             // 
@@ -127,17 +127,17 @@ namespace BelvoLor.SubmitForm
             this.TopsitesCheckList.Size = new System.Drawing.Size(202, 244);
             this.TopsitesCheckList.TabIndex = 2;
             // 
-            // TopsiteList
+            // TopsiteGroupCombo
             // 
-            this.TopsiteList.DisplayMember = "title";
-            this.TopsiteList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.TopsiteList.FormattingEnabled = true;
-            this.TopsiteList.Location = new System.Drawing.Point(6, 14);
-            this.TopsiteList.Name = "TopsiteList";
-            this.TopsiteList.Size = new System.Drawing.Size(202, 21);
-            this.TopsiteList.TabIndex = 1;
-            this.TopsiteList.ValueMember = "id";
-            this.TopsiteList.SelectedIndexChanged += new System.EventHandler(this.DisplayTopsiteGroup);
+            this.TopsiteGroupCombo.DisplayMember = "title";
+            this.TopsiteGroupCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.TopsiteGroupCombo.FormattingEnabled = true;
+            this.TopsiteGroupCombo.Location = new System.Drawing.Point(6, 14);
+            this.TopsiteGroupCombo.Name = "TopsiteGroupCombo";
+            this.TopsiteGroupCombo.Size = new System.Drawing.Size(202, 21);
+            this.TopsiteGroupCombo.TabIndex = 1;
+            this.TopsiteGroupCombo.ValueMember = "id";
+            this.TopsiteGroupCombo.SelectedIndexChanged += new System.EventHandler(this.DisplayTopsiteGroup);
             // 
             // NextButton
             // 
@@ -155,17 +155,17 @@ namespace BelvoLor.SubmitForm
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(672, 415);
             this.Controls.Add(this.NextButton);
-            this.Controls.Add(this.TopsitesGroups);
+            this.Controls.Add(this.TopsitesGroup);
             this.Controls.Add(this.SitesGroup);
-            this.Controls.Add(this.NewGroupLabel);
+            this.Controls.Add(this.SubmitTopsitesLabel);
             this.Name = "SubmitSites";
             this.Text = "BelvoLor: Step 1 of the submission process";
-            this.Controls.SetChildIndex(this.NewGroupLabel, 0);
+            this.Controls.SetChildIndex(this.SubmitTopsitesLabel, 0);
             this.Controls.SetChildIndex(this.SitesGroup, 0);
-            this.Controls.SetChildIndex(this.TopsitesGroups, 0);
+            this.Controls.SetChildIndex(this.TopsitesGroup, 0);
             this.Controls.SetChildIndex(this.NextButton, 0);
             this.SitesGroup.ResumeLayout(false);
-            this.TopsitesGroups.ResumeLayout(false);
+            this.TopsitesGroup.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -177,51 +177,51 @@ namespace BelvoLor.SubmitForm
 		{
 			InitializeComponent();
 
-            if (SiteList.Items.Count > 0)
+            if (SiteGroupCombo.Items.Count > 0)
             {
-                SiteList.Items.Clear();
+                SiteGroupCombo.Items.Clear();
             }
-            if (TopsiteList.Items.Count > 0)
+            if (TopsiteGroupCombo.Items.Count > 0)
             {
-                TopsiteList.Items.Clear();
+                TopsiteGroupCombo.Items.Clear();
             }
 
             ArrayList groups = Data.Groups();
 
             // The entry at index 0, with id "0", is a prompt rather than a group; both handlers
             // treat index 0 as no selection.
-            ListItem OrgItem = new ListItem();
+            ListItem sitePrompt = new ListItem();
 
-            OrgItem.id = "0";
-            OrgItem.title = "Select site group";
+            sitePrompt.id = "0";
+            sitePrompt.title = "Select site group";
 
-            SiteList.Items.Add(OrgItem);
+            SiteGroupCombo.Items.Add(sitePrompt);
 
             // Each element is cast to ListItem and shown by its title, with its id as the value.
             foreach (ListItem group in groups)
             {
-                SiteList.Items.Add(group);
+                SiteGroupCombo.Items.Add(group);
             }
 
             ArrayList topsitegroups = Data.TopsitesGroups();
 
-            ListItem TopItem = new ListItem();
+            ListItem topsitePrompt = new ListItem();
 
-            TopItem.id = "0";
-            TopItem.title = "Select Topsite group";
+            topsitePrompt.id = "0";
+            topsitePrompt.title = "Select Topsite group";
 
-            TopsiteList.Items.Add(TopItem);
+            TopsiteGroupCombo.Items.Add(topsitePrompt);
 
             foreach (ListItem topsitegroup in topsitegroups)
             {
-                TopsiteList.Items.Add(topsitegroup);
+                TopsiteGroupCombo.Items.Add(topsitegroup);
             }
 
 
             // Moving from -1 to 0 raises SelectedIndexChanged, so both handlers run once here,
             // clear their lists and stop at the prompt.
-            SiteList.SelectedIndex = 0;
-            TopsiteList.SelectedIndex = 0;
+            SiteGroupCombo.SelectedIndex = 0;
+            TopsiteGroupCombo.SelectedIndex = 0;
             
 
 		}
@@ -233,13 +233,13 @@ namespace BelvoLor.SubmitForm
                 SitesCheckList.Items.Clear();
             }
 
-            if (SiteList.SelectedIndex == 0)
+            if (SiteGroupCombo.SelectedIndex == 0)
             {
                 return;
             }
 
 
-            ListItem item = (ListItem)SiteList.SelectedItem;
+            ListItem item = (ListItem)SiteGroupCombo.SelectedItem;
             int id = Convert.ToInt32(item.id);
 
             ArrayList sites = Data.Sites(id);
@@ -262,12 +262,12 @@ namespace BelvoLor.SubmitForm
                 TopsitesCheckList.Items.Clear();
             }
 
-            if (TopsiteList.SelectedIndex == 0)
+            if (TopsiteGroupCombo.SelectedIndex == 0)
             {
                 return;
             }
 
-            ListItem item = (ListItem)TopsiteList.SelectedItem;
+            ListItem item = (ListItem)TopsiteGroupCombo.SelectedItem;
             int id = Convert.ToInt32(item.id);
 
             ArrayList sites = Data.Topsites(id);

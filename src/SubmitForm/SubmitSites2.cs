@@ -47,8 +47,8 @@ namespace BelvoLor.SubmitForm
 				urlline.Location = new System.Drawing.Point(156, offset + 3);
 				urlline.Size = new System.Drawing.Size(250, 20);
 
-				this.SiteList.Controls.Add(urlline);
-				this.SiteList.Controls.Add(topsiteline.catlist);
+				this.CategoriesPanel.Controls.Add(urlline);
+				this.CategoriesPanel.Controls.Add(topsiteline.catlist);
 
 				this.sites.Add(topsiteline);
 

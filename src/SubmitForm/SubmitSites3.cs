@@ -31,7 +31,7 @@ namespace BelvoLor.SubmitForm
 		/// </summary>
 		private delegate void SetProgressCallback();
 
-		private System.Windows.Forms.Label GetTopsitesLabel;
+		private System.Windows.Forms.Label SubmissionLabel;
 
 		private System.Windows.Forms.Label ResultsLabel;
 
@@ -462,7 +462,7 @@ namespace BelvoLor.SubmitForm
 		/// </summary>
 		private void InitializeComponent ()
 		{
-			this.GetTopsitesLabel = new System.Windows.Forms.Label();
+			this.SubmissionLabel = new System.Windows.Forms.Label();
 			this.ResultsLabel = new System.Windows.Forms.Label();
 			this.CheckingProgress = new System.Windows.Forms.ProgressBar();
 			this.SubmitResults = new System.Windows.Forms.DataGridView();
@@ -472,15 +472,15 @@ namespace BelvoLor.SubmitForm
 			((System.ComponentModel.ISupportInitialize)(this.SubmitResults)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// GetTopsitesLabel
+			// SubmissionLabel
 			// 
-			this.GetTopsitesLabel.AutoSize = true;
-			this.GetTopsitesLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.GetTopsitesLabel.Location = new System.Drawing.Point(222, 55);
-			this.GetTopsitesLabel.Name = "GetTopsitesLabel";
-			this.GetTopsitesLabel.Size = new System.Drawing.Size(70, 13);
-			this.GetTopsitesLabel.TabIndex = 22;
-			this.GetTopsitesLabel.Text = "Submission";
+			this.SubmissionLabel.AutoSize = true;
+			this.SubmissionLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.SubmissionLabel.Location = new System.Drawing.Point(222, 55);
+			this.SubmissionLabel.Name = "SubmissionLabel";
+			this.SubmissionLabel.Size = new System.Drawing.Size(70, 13);
+			this.SubmissionLabel.TabIndex = 22;
+			this.SubmissionLabel.Text = "Submission";
 			// 
 			// ResultsLabel
 			// 
@@ -556,12 +556,12 @@ namespace BelvoLor.SubmitForm
 			this.Controls.Add(this.SubmitResults);
 			this.Controls.Add(this.CheckingProgress);
 			this.Controls.Add(this.ResultsLabel);
-			this.Controls.Add(this.GetTopsitesLabel);
+			this.Controls.Add(this.SubmissionLabel);
 			this.Name = "SubmitSites3";
 			this.Text = "BelvoLor: Step 3 of the submission process";
 			// Each call moves its control to the front of the collection, so SubmitResults ends up
 			// first in z-order.
-			this.Controls.SetChildIndex(this.GetTopsitesLabel, 0);
+			this.Controls.SetChildIndex(this.SubmissionLabel, 0);
 			this.Controls.SetChildIndex(this.ResultsLabel, 0);
 			this.Controls.SetChildIndex(this.CheckingProgress, 0);
 			this.Controls.SetChildIndex(this.SubmitResults, 0);

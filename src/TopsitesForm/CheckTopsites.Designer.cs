@@ -25,7 +25,7 @@ namespace BelvoLor.TopsitesForm
 		//NOTE: The following procedure is required by the Windows Form Designer
 		//It can be modified using the Windows Form Designer.  
 		//Do not modify it using the code editor.
-		private System.Windows.Forms.Label NewGroupLabel;
+		private System.Windows.Forms.Label CheckTopsitesLabel;
 		private System.Windows.Forms.TextBox NoteAboutChecking;
 		private System.Windows.Forms.Button CheckNowButton;
 		private System.Windows.Forms.ProgressBar CheckingProgress;
@@ -37,13 +37,13 @@ namespace BelvoLor.TopsitesForm
 		private System.Windows.Forms.DataGridViewCheckBoxColumn DeleteColumn;
 		private System.Windows.Forms.DataGridViewTextBoxColumn id;
 		private System.Windows.Forms.DataGridViewLinkColumn Url;
-		private System.Windows.Forms.DataGridViewTextBoxColumn Captcha;
+		private System.Windows.Forms.DataGridViewTextBoxColumn Message;
 		private System.Windows.Forms.Button DeleteButton;
 
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CheckTopsites));
-			this.NewGroupLabel = new System.Windows.Forms.Label();
+			this.CheckTopsitesLabel = new System.Windows.Forms.Label();
 			this.NoteAboutChecking = new System.Windows.Forms.TextBox();
 			this.CheckNowButton = new System.Windows.Forms.Button();
 			this.CheckNowButton.Click += new System.EventHandler(this.Check);
@@ -55,7 +55,7 @@ namespace BelvoLor.TopsitesForm
 			this.DeleteColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
 			this.id = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.Url = new System.Windows.Forms.DataGridViewLinkColumn();
-			this.Captcha = new System.Windows.Forms.DataGridViewTextBoxColumn();
+			this.Message = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.CheckInvertButton = new System.Windows.Forms.Button();
 			this.CheckInvertButton.Click += new System.EventHandler(this.CheckInvert);
 			this.CheckNoneButton = new System.Windows.Forms.Button();
@@ -67,15 +67,15 @@ namespace BelvoLor.TopsitesForm
 			((System.ComponentModel.ISupportInitialize)this.StatusResults).BeginInit();
 			this.SuspendLayout();
 			//
-			//NewGroupLabel
+			//CheckTopsitesLabel
 			//
-			this.NewGroupLabel.AutoSize = true;
-			this.NewGroupLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
-			this.NewGroupLabel.Location = new System.Drawing.Point(222, 55);
-			this.NewGroupLabel.Name = "NewGroupLabel";
-			this.NewGroupLabel.Size = new System.Drawing.Size(135, 13);
-			this.NewGroupLabel.TabIndex = 22;
-			this.NewGroupLabel.Text = "Check Topsites Status";
+			this.CheckTopsitesLabel.AutoSize = true;
+			this.CheckTopsitesLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
+			this.CheckTopsitesLabel.Location = new System.Drawing.Point(222, 55);
+			this.CheckTopsitesLabel.Name = "CheckTopsitesLabel";
+			this.CheckTopsitesLabel.Size = new System.Drawing.Size(135, 13);
+			this.CheckTopsitesLabel.TabIndex = 22;
+			this.CheckTopsitesLabel.Text = "Check Topsites Status";
 			//
 			//NoteAboutChecking
 			//
@@ -124,7 +124,7 @@ namespace BelvoLor.TopsitesForm
 				this.DeleteColumn,
 				this.id,
 				this.Url,
-				this.Captcha
+				this.Message
 			});
 			this.StatusResults.Location = new System.Drawing.Point(225, 166);
 			this.StatusResults.Name = "StatusResults";
@@ -160,12 +160,12 @@ namespace BelvoLor.TopsitesForm
 			this.Url.Resizable = System.Windows.Forms.DataGridViewTriState.False;
 			this.Url.Width = 260;
 			//
-			//Captcha
+			//Message
 			//
-			this.Captcha.DataPropertyName = "message";
-			this.Captcha.HeaderText = "Message";
-			this.Captcha.Name = "Captcha";
-			this.Captcha.Width = 120;
+			this.Message.DataPropertyName = "message";
+			this.Message.HeaderText = "Message";
+			this.Message.Name = "Message";
+			this.Message.Width = 120;
 			//
 			//CheckInvertButton
 			//
@@ -217,10 +217,10 @@ namespace BelvoLor.TopsitesForm
 			this.Controls.Add(this.CheckingProgress);
 			this.Controls.Add(this.CheckNowButton);
 			this.Controls.Add(this.NoteAboutChecking);
-			this.Controls.Add(this.NewGroupLabel);
+			this.Controls.Add(this.CheckTopsitesLabel);
 			this.Name = "CheckTopsites";
 			this.Text = "BelvoLor: Check Topsites";
-			this.Controls.SetChildIndex(this.NewGroupLabel, 0);
+			this.Controls.SetChildIndex(this.CheckTopsitesLabel, 0);
 			this.Controls.SetChildIndex(this.NoteAboutChecking, 0);
 			this.Controls.SetChildIndex(this.CheckNowButton, 0);
 			this.Controls.SetChildIndex(this.CheckingProgress, 0);

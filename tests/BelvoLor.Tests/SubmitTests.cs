@@ -43,8 +43,8 @@ namespace BelvoLor.Tests
 		{
 			SubmitForm.SubmitSites step1 = new SubmitForm.SubmitSites();
 			step1.Show();
-			Pick(step1, "SiteList", siteGroup);
-			Pick(step1, "TopsiteList", topsiteGroup);
+			Pick(step1, "SiteGroupCombo", siteGroup);
+			Pick(step1, "TopsiteGroupCombo", topsiteGroup);
 			return step1;
 		}
 
@@ -99,7 +99,7 @@ namespace BelvoLor.Tests
 		public void Step2StoresTheChosenCategoriesAndExcludesTopsites()
 		{
 			Form step2 = Next(Step1("Shops", "Games"));
-			Assert.Equal(new[] { "category1", "category3", "category4" }, step2.Controls.Find("SiteList", true)[0].Controls.OfType<ComboBox>().Select(c => c.Name).OrderBy(n => n));
+			Assert.Equal(new[] { "category1", "category3", "category4" }, step2.Controls.Find("CategoriesPanel", true)[0].Controls.OfType<ComboBox>().Select(c => c.Name).OrderBy(n => n));
 			Assert.Equal(new[] { "Exlude this site", "Arcade", "Puzzle" }, Get<ComboBox>(step2, "category1").Items.Cast<ListItem>().Select(i => i.title));
 			Pick(step2, "category1", "Exlude this site");
 			Pick(step2, "category3", "Strategy");

@@ -130,7 +130,7 @@ namespace BelvoLor.Tests
 			DataGridView grid = Get<DataGridView>(screen, "StatusResults");
 			WaitFor(() => grid.Visible);
 			Assert.Equal(new[] { "http://closed.example: Blocked by robots.txt", "http://gone.example: " + NotKnown },
-				grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Url"].Value + ": " + r.Cells["Captcha"].Value).OrderBy(u => u));
+				grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Url"].Value + ": " + r.Cells["Message"].Value).OrderBy(u => u));
 
 			Assert.Equal(new[] { "Selected topsites deleted" }, Click(screen, "DeleteButton"));
 			Assert.Equal(new object[] { "http://arcade.example" }, Sql("select url from tbl_Topsites").Rows[0].ItemArray);
