@@ -39,20 +39,20 @@ namespace BelvoLor
 			// Starts true so every flagged site shows up ticked in the CheckTopsites grid.
 			add = true;
 			Query query;
-			string body, checker, robotsurl, blockedby;
-			Uri hold;
+			string body, identifier, robotsurl, robots;
+			Uri uri;
 
 			// setup the object first
 			try {
 				// work out the url for robots.txt
-				hold = new Uri(url);
-				robotsurl = "http://" + hold.Host + "/robots.txt";
+				uri = new Uri(url);
+				robotsurl = "http://" + uri.Host + "/robots.txt";
 				// get the robots.txt page
-				blockedby = Web.GetPage(robotsurl);
+				robots = Web.GetPage(robotsurl);
 
 				// The text is lowercased first, so any capitalisation of the user-agent line
 				// counts, and any mention at all blocks the site, whatever rules follow it.
-				if (blockedby != "" && blockedby.ToLower().IndexOf("user-agent: belvolor") > -1) {
+				if (robots != "" && robots.ToLower().IndexOf("user-agent: belvolor") > -1) {
 					error = true;
 					message = "Blocked by robots.txt";
 					return;
@@ -68,10 +68,10 @@ namespace BelvoLor
 				// the second test swaps its spaces for CRLF to catch text wrapped across lines.
 				foreach (System.Data.DataRowView row in table) {
 					// get the script value
-					checker = (string)row["pageidentifier"];
-					if (body.ToLower().IndexOf(checker) > -1) {
+					identifier = (string)row["pageidentifier"];
+					if (body.ToLower().IndexOf(identifier) > -1) {
 						script = (int)row["autoid"];
-					} else if (body.ToLower().IndexOf(checker.Replace(" ", "\r\n")) > -1) {
+					} else if (body.ToLower().IndexOf(identifier.Replace(" ", "\r\n")) > -1) {
 						script = (int)row["autoid"];
 					}
 				}
@@ -98,10 +98,9 @@ namespace BelvoLor
 			string captcha = captchaValue == null ? "" : captchaValue.ToString();
 
 			// collect the categories for updating later
-			string hack, bit;
+			string selectbox, options;
 			// Each case below appends its own join path to the stored URL. As above, an exception
 			// in these fetches and substring steps becomes the message.
-			url = this.url;
 			this.categories = new ArrayList();
 			// which script are we dealing with?
 			try {
@@ -110,24 +109,24 @@ namespace BelvoLor
 						// fill string array
 						url += "/index.php?a=join";
 						body = Web.GetPage(url);
-						hack = "<select name=\"category\">";
-						if (body.IndexOf(hack) > -1) {
+						selectbox = "<select name=\"category\">";
+						if (body.IndexOf(selectbox) > -1) {
 							// With options like <option>Games</option><option>Music</option>, removing
 							// the closing tags and the first "<" leaves "option>Games<option>Music".
 							// Splitting on "<" gives one piece per option, and the label after ">" is
 							// used as both id and title.
-							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
-							bit = bit.Substring(0, bit.IndexOf("</select>"));
-							bit = bit.Replace("</option>", "").Trim();
-							bit = bit.Substring(bit.IndexOf("<") + 1);
-							string[] strArr = bit.Split('<');
+							options = body.Substring(body.IndexOf(selectbox) + selectbox.Length);
+							options = options.Substring(0, options.IndexOf("</select>"));
+							options = options.Replace("</option>", "").Trim();
+							options = options.Substring(options.IndexOf("<") + 1);
+							string[] strArr = options.Split('<');
 							foreach (string str in strArr) {
 								// use substring to get the label
 								string category = str.Substring(str.IndexOf(">") + 1);
-								ListItem newlist = new ListItem();
-								newlist.id = category.Trim();
-								newlist.title = category.Trim();
-								this.categories.Add(newlist);
+								ListItem item = new ListItem();
+								item.id = category.Trim();
+								item.title = category.Trim();
+								this.categories.Add(item);
 							}
 						}
 						break;
@@ -135,22 +134,22 @@ namespace BelvoLor
 						// fill string array
 						url += "/index.php?register";
 						body = Web.GetPage(url);
-						hack = "<select name=\"catid\" >";
-						if (body.IndexOf(hack) > -1) {
-							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
-							bit = bit.Substring(0, bit.IndexOf("</select>"));
-							bit = bit.Replace("</option>", "");
-							bit = bit.Substring(bit.IndexOf("<") + 1);
-							string[] strArr = bit.Split('<');
+						selectbox = "<select name=\"catid\" >";
+						if (body.IndexOf(selectbox) > -1) {
+							options = body.Substring(body.IndexOf(selectbox) + selectbox.Length);
+							options = options.Substring(0, options.IndexOf("</select>"));
+							options = options.Replace("</option>", "");
+							options = options.Substring(options.IndexOf("<") + 1);
+							string[] strArr = options.Split('<');
 							foreach (string str in strArr) {
 								// use substring to get the label
 								string catid = str.Substring(str.IndexOf("\"") + 1);
 								catid = catid.Substring(0, catid.IndexOf("\""));
 								string title = str.Substring(str.IndexOf(">") + 1);
-								ListItem newlist = new ListItem();
-								newlist.id = "" + catid.Trim();
-								newlist.title = "" + title.Trim();
-								this.categories.Add(newlist);
+								ListItem item = new ListItem();
+								item.id = catid.Trim();
+								item.title = title.Trim();
+								this.categories.Add(item);
 							}
 						}
 						break;
@@ -159,22 +158,22 @@ namespace BelvoLor
 						url += "/index.php?page=join";
 						body = Web.GetPage(url);
 						// Matches the first select box anywhere on the page, whatever its name.
-						hack = "<select";
-						if (body.IndexOf(hack) > -1) {
-							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
-							bit = bit.Substring(0, bit.IndexOf("</select>"));
-							bit = bit.Replace("</option>", "");
-							bit = bit.Substring(bit.IndexOf("<") + 1);
-							string[] strArr = bit.Split('<');
+						selectbox = "<select";
+						if (body.IndexOf(selectbox) > -1) {
+							options = body.Substring(body.IndexOf(selectbox) + selectbox.Length);
+							options = options.Substring(0, options.IndexOf("</select>"));
+							options = options.Replace("</option>", "");
+							options = options.Substring(options.IndexOf("<") + 1);
+							string[] strArr = options.Split('<');
 							foreach (string str in strArr) {
 								// use substring to get the catid
 								string catid = str.Substring(str.IndexOf("\"") + 1);
 								catid = catid.Substring(0, catid.IndexOf("\""));
 								string title = str.Substring(str.IndexOf(">") + 1);
-								ListItem newlist = new ListItem();
-								newlist.id = catid.Trim();
-								newlist.title = title.Trim();
-								this.categories.Add(newlist);
+								ListItem item = new ListItem();
+								item.id = catid.Trim();
+								item.title = title.Trim();
+								this.categories.Add(item);
 							}
 						}
 						break;
@@ -182,23 +181,23 @@ namespace BelvoLor
 						// fill string array
 						url += "/add.php";
 						body = Web.GetPage(url);
-						hack = "<select name=category>";
-						if (body.IndexOf(hack) > -1) {
-							bit = body.Substring(body.IndexOf(hack) + (hack.Length));
-							bit = bit.Substring(0, bit.IndexOf("</select>"));
-							bit = bit.Replace("</option>", "");
-							bit = bit.Replace("<BR>", "");
-							bit = bit.Substring(bit.IndexOf("<") + 1);
-							string[] strArr = bit.Split('<');
+						selectbox = "<select name=category>";
+						if (body.IndexOf(selectbox) > -1) {
+							options = body.Substring(body.IndexOf(selectbox) + selectbox.Length);
+							options = options.Substring(0, options.IndexOf("</select>"));
+							options = options.Replace("</option>", "");
+							options = options.Replace("<BR>", "");
+							options = options.Substring(options.IndexOf("<") + 1);
+							string[] strArr = options.Split('<');
 							foreach (string str in strArr) {
 								// use substring to get the catid
 								string catid = str.Substring(str.IndexOf("=") + 1);
 								catid = catid.Substring(0, catid.IndexOf(">")).Trim();
 								string title = str.Substring(str.IndexOf(">") + 1).Trim();
-								ListItem newlist = new ListItem();
-								newlist.id = catid.Trim();
-								newlist.title = title.Trim();
-								this.categories.Add(newlist);
+								ListItem item = new ListItem();
+								item.id = catid.Trim();
+								item.title = title.Trim();
+								this.categories.Add(item);
 							}
 						}
 						break;

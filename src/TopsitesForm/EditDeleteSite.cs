@@ -360,21 +360,21 @@ public class EditDeleteSite : Topsites
 		}
 
 		// Normalise url
-		string strHostname = url.Substring(7);
+		string hosturl = url.Substring(7);
 
-		if (strHostname.IndexOf("/") > -1)
+		if (hosturl.IndexOf("/") > -1)
 		{
-			strHostname = strHostname.Substring(0, strHostname.IndexOf("/"));
+			hosturl = hosturl.Substring(0, hosturl.IndexOf("/"));
 		}
 
-		strHostname = "http://" + strHostname;
+		hosturl = "http://" + hosturl;
 
 		// Test that url doesn't already exist in the database
 		Query q = new Query();
 		// Leaves out this site's own row, so saving without changing the host is not counted as a
 		// duplicate.
 		q.command = "select count(*) from tbl_Topsites where [url]=@url and autoid<>@id";
-		q.AddParameter("@url", strHostname);
+		q.AddParameter("@url", hosturl);
 		q.AddParameter("@id", siteId);
 
 		int count = (int)DB.ExecuteScalar(q);
@@ -435,7 +435,7 @@ public class EditDeleteSite : Topsites
 		q = new Query();
 		q.command = "update tbl_Topsites set [groupid]=@groupid, [url]=@url, [captcha]=@captcha where autoid=@id";
 		q.AddParameter("@groupid", groupId);
-		q.AddParameter("@url", strHostname);
+		q.AddParameter("@url", hosturl);
 		q.AddParameter("@captcha", (ts.hascaptcha ? 1 : 0));
 		q.AddParameter("@id", siteId);
 		DB.ExecuteNonQuery(q);

@@ -219,13 +219,13 @@ namespace BelvoLor.TopsitesForm
 						href = href.Substring(0, href.IndexOf("\""));
 						if (href.IndexOf("http://") == 0)
 						{
-							string www = href.Substring(7);
-							if (www.IndexOf("/") > -1)
+							string host = href.Substring(7);
+							if (host.IndexOf("/") > -1)
 							{
-								www = www.Substring(0, www.IndexOf("/"));
+								host = host.Substring(0, host.IndexOf("/"));
 							}
 
-							href = "http://" + www;
+							href = "http://" + host;
 
 							// A root is queued once per search, and only when tbl_Topsites has no
 							// row with that url, so sites already saved are not offered again.
@@ -381,25 +381,25 @@ namespace BelvoLor.TopsitesForm
 				if (save)
 				{
 					
-					TopsiteStatus url = (TopsiteStatus)resultsarray[i];
+					TopsiteStatus status = (TopsiteStatus)resultsarray[i];
 					Query q = new Query();
 					q.command = "insert into tbl_Topsites([groupid], [url], [captcha], [type])values(@groupid, @url, @captcha, @type)";
 					q.AddParameter("@groupid", groupid);
-					q.AddParameter("@url", url.url);
+					q.AddParameter("@url", status.url);
 					// Stores 1 when hascaptcha is true and 0 otherwise.
-					q.AddParameter("@captcha", url.hascaptcha ? 1 : 0);
-					q.AddParameter("@type", url.script);
+					q.AddParameter("@captcha", status.hascaptcha ? 1 : 0);
+					q.AddParameter("@type", status.script);
 					DB.ExecuteNonQuery(q);
 
 					// The new row's autoid is looked up by url after the insert, so the category
 					// rows can point at it.
-					if (url.categories.Count > 0)
+					if (status.categories.Count > 0)
 					{
 						q = new Query();
 						q.command = "select autoid from tbl_Topsites where [url]=@url";
-						q.AddParameter("@url", url.url);
+						q.AddParameter("@url", status.url);
 						int id = (int)DB.ExecuteScalar(q);
-						foreach (ListItem cat in url.categories)
+						foreach (ListItem cat in status.categories)
 						{
 							q = new Query();
 							q.command = "insert into tbl_TopsitesCategories([topsiteid], [categoryvalue], [categorytext]) values(@topsiteid, @catval, @cattext)";

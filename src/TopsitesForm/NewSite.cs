@@ -79,17 +79,17 @@ namespace BelvoLor.TopsitesForm
 
             // Make sure the url doesn't exists
 
-            string tmp = url.Substring(7);
-            if (tmp.IndexOf("/") > -1)
+            string hosturl = url.Substring(7);
+            if (hosturl.IndexOf("/") > -1)
             {
-                tmp = tmp.Substring(0, tmp.IndexOf("/"));
+                hosturl = hosturl.Substring(0, hosturl.IndexOf("/"));
             }
 
-            tmp = "http://" + tmp;
+            hosturl = "http://" + hosturl;
 
             Query q = new Query();
             q.command = "select count(*) from tbl_Topsites where url=@url";
-            q.AddParameter("@url", tmp);
+            q.AddParameter("@url", hosturl);
 
             int count = (int)DB.ExecuteScalar(q);
             if (count > 0)
@@ -149,7 +149,7 @@ namespace BelvoLor.TopsitesForm
             q = new Query();
             q.command = "insert into tbl_Topsites([groupid], [url], [captcha], [type]) values(@groupid, @url, @captcha, @script)";
             q.AddParameter("@groupid", groupid);
-            q.AddParameter("@url", tmp);
+            q.AddParameter("@url", hosturl);
             q.AddParameter("@captcha", (status.hascaptcha ? 1 : 0));
             q.AddParameter("@script", status.script);
 
@@ -161,7 +161,7 @@ namespace BelvoLor.TopsitesForm
                 // The new row's id is read back by its host-form url, which the earlier duplicate
                 // check keeps unique, so each category row can reference it.
                 q.command = "select autoid from tbl_Topsites where url=@url";
-                q.AddParameter("@url", tmp);
+                q.AddParameter("@url", hosturl);
 
                 int topsiteid = (int)DB.ExecuteScalar(q);
 
