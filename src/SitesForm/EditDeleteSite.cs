@@ -537,7 +537,6 @@ namespace BelvoLor.SitesForm
 			string password = this.PasswordTextBox.Text.Trim();
 			string email	= this.EmailTextBox.Text;
 			string bannerurl= this.BannerUrlTextBox.Text.Trim();
-			bannerurl       = ""+bannerurl;				
 			
 
 			if(url.IndexOf("http://") != 0)

@@ -300,14 +300,14 @@ namespace BelvoLor.SubmitForm
 
             foreach (string item in SitesCheckList.CheckedItems)
             {
-                siteitems.Add(item.ToString());
+                siteitems.Add(item);
             }
 
             ArrayList topsiteitems = new ArrayList();
 
             foreach (string item in TopsitesCheckList.CheckedItems)
             {
-                topsiteitems.Add(item.ToString());
+                topsiteitems.Add(item);
             }
 
             Query q = new Query();

@@ -91,7 +91,7 @@ namespace BelvoLor.SubmitForm
 				if (selected > 0) {
 					Query query = new Query();
 					query.command = "update tbl_SubmitTopsites set [categoryid]=@category where [topsiteid]=@id";
-					query.AddParameter("@category", Convert.ToInt32(item.id));
+					query.AddParameter("@category", selected);
 					query.AddParameter("@id",ts.id);
 					DB.ExecuteNonQuery(query);
 				} else {
