@@ -392,10 +392,10 @@ namespace BelvoLor.SitesForm
 				this.SiteCombo.Items.Add(i);
 			}
 
-			ListItem def2	= new ListItem();
-			def2.id		 = "0";
-			def2.title	 = "New group ->";
-			this.GroupCombo.Items.Add(def2);
+			ListItem newGroup	= new ListItem();
+			newGroup.id		 = "0";
+			newGroup.title	 = "New group ->";
+			this.GroupCombo.Items.Add(newGroup);
 
 			foreach(ListItem i in groups)
 			{
